@@ -220,7 +220,7 @@ public class MerchantViewScript : BuilderViewScript
 
 
                 case 6:
-                SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_CURED_MEAT), SupplyManager.SUPPLY.COOKEDMEAT, new List<int>() { 1, 10, 50 }, new Dictionary<SupplyManager.SUPPLY, int>() { 
+                SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_CURED_MEAT), SupplyManager.SUPPLY.CURED_MEAT, new List<int>() { 1, 10, 50 }, new Dictionary<SupplyManager.SUPPLY, int>() { 
                     {SupplyManager.SUPPLY.MEAT, 30}});
                 break;
 
@@ -254,7 +254,7 @@ public class MerchantViewScript : BuilderViewScript
 				});
 				break;
 			case 12:
-				SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_GRENADE), SupplyManager.SUPPLY.GRENADE, new List<int>() { 1, 10, 50 }, new Dictionary<SupplyManager.SUPPLY, int>() { 
+				SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_GRENADE), SupplyManager.SUPPLY.GRANADE, new List<int>() { 1, 10, 50 }, new Dictionary<SupplyManager.SUPPLY, int>() { 
 					{SupplyManager.SUPPLY.SCALE, 30},
 					{SupplyManager.SUPPLY.TEETH, 10}
 				});
@@ -266,7 +266,7 @@ public class MerchantViewScript : BuilderViewScript
 				});
 				break;
 			case 14:
-				SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_ALIEN_ALLOY), SupplyManager.SUPPLY.ALIENALLOY, new List<int>() { 1, 5, 10 }, new Dictionary<SupplyManager.SUPPLY, int>() { 
+				SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_ALIEN_ALLOY), SupplyManager.SUPPLY.ALIEN_ALLOY, new List<int>() { 1, 5, 10 }, new Dictionary<SupplyManager.SUPPLY, int>() { 
 					{SupplyManager.SUPPLY.FUR, 1000},
 					{SupplyManager.SUPPLY.SCALE, 75},
 					{SupplyManager.SUPPLY.TEETH, 30}
@@ -304,7 +304,7 @@ public class MerchantViewScript : BuilderViewScript
 				});
 				break;
 		case 20:
-			SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_CANNON_BALL), SupplyManager.SUPPLY.CANNONBALL, new List<int>() { 1, 3, 5 }, new Dictionary<SupplyManager.SUPPLY, int> () {
+			SupplyManager.Instance.BuyItem(GS(LanguageManager.StringKey.MHNP_CANNON_BALL), SupplyManager.SUPPLY.CANNON_BALL, new List<int>() { 1, 3, 5 }, new Dictionary<SupplyManager.SUPPLY, int> () {
 					{ SupplyManager.SUPPLY.STEEL, 5},
 					{ SupplyManager.SUPPLY.MILK, 5},
 					{ SupplyManager.SUPPLY.EGG, 10},
