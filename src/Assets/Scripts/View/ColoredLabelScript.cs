@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ColoredLabelScript : ButtonScript {
+
+	public Color color;
+
+	protected override Color SpriteColor () {
+		return color;
+	}
+}
