@@ -272,6 +272,7 @@ public class MainViewScript : BaseViewScript {
 				
 				if (currentButtonAlpha < 1.0)
 				{
+					buttonColorElapsedTime += 2f * Time.deltaTime;
 					currentButtonAlpha = Mathf.Min (1.0f, buttonColorElapsedTime / 2.0f);
 				}
 				else

@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using Key = LanguageManager.StringKey;
+using SUPPLY = SupplyManager.SUPPLY;
+using WORKER = WorkForceManager.WORKER;
+
+[Collection("game")]
+public class EndGameTests
+{
+	static GameObject View()
+	{
+		return GameManagerScript.Instance.currentView;
+	}
+
+	// A started game with alien alloy in the stores, the star ship opened, the hull reinforced with all of it, the ship lifted off.
+	static void LiftOff(int alloy)
+	{
+		Game.StartGame();
+		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.ALIEN_ALLOY, alloy } }, false);
+		GameManagerScript.Instance.LoadStarShipView(View());
+		Game.Wait(0.1f);
+		for (int n = 0; n < alloy; n++)
+			Game.Tap(Game.S(Key.SSP_UPGRADE_HP));
+		Game.Wait(10f);
+		Game.Tap(Game.S(Key.SSP_LIFT_OFF));
+		Assert.NotNull(View().GetComponent<SpaceViewScript>());
+	}
+
+	[Fact]
+	public void TheStarShipIsUpgradedWithAlloyAndLiftsOffOnceReady()
+	{
+		Game.StartGame();
+		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.ALIEN_ALLOY, 2 } }, false);
+		EventManager.Instance.SetEventDone(EventManager.DREVENT.STARSHIP_UNLOCKED);
+		GameManagerScript.Instance.LoadDustyPathView(View());
+		Game.Wait(0.1f);
+		Game.Tap(Game.S(Key.DP_STARSHIP_BUTTON));
+
+		Game.Tap(Game.S(Key.SSP_UPGRADE_HP));
+		Game.Tap(Game.S(Key.SSP_UPGRADE_THRUSTERS));
+		Game.Tap(Game.S(Key.SSP_UPGRADE_HP));	// no alloy left
+		Assert.Equal(6, StarShipManager.Instance.hullHP);
+		Assert.Equal(3, StarShipManager.Instance.thrusterCount);
+
+		Game.Tap(Game.S(Key.SSP_LIFT_OFF));
+		Assert.NotNull(View().GetComponent<StarShipViewScript>());
+		Game.Wait(10f);
+		Game.Tap(Game.S(Key.SSP_LIFT_OFF));
+		Assert.NotNull(View().GetComponent<SpaceViewScript>());
+		Assert.True(Game.Shows(Game.S(Key.SVP_THRUSTERS) + " 3\n" + Game.S(Key.SVP_HULL_HP) + " 6"), Game.Screen());
+	}
+
+	[Fact]
+	public void AStrongHullOutlastsTheMeteorsAndEndsTheGame()
+	{
+		LiftOff(20);
+
+		Game.Wait(85f);
+
+		Assert.NotNull(View().GetComponent<GameOverScript>());
+		Assert.True(GameManagerScript.Instance.isGameOver);
+	}
+
+	[Fact]
+	public void ABareHullCrashesBackToTheStarShip()
+	{
+		LiftOff(0);
+
+		Game.Wait(60f);
+
+		Assert.NotNull(View().GetComponent<StarShipViewScript>());
+		Assert.False(GameManagerScript.Instance.isGameOver);
+	}
+
+	[Fact]
+	public void RestartAfterTheGameOverDeletesTheSavesAndShowsTheStartAgain()
+	{
+		Game.StartGame();
+		EventManager.Instance.SaveData();
+		SupplyManager.Instance.SaveData();
+		GameManagerScript.Instance.LoadGameOverView(View());
+		Game.Wait(6f);	// the buttons come up one by one
+
+		Game.Tap(Game.S(Key.GOP_RESTART));
+		Assert.True(Game.Shows(Game.S(Key.GOP_SURE_ABOUT_RESTART)), Game.Screen());
+		Game.Tap(Game.S(Key.GOP_RESTART));
+
+		Assert.False(File.Exists(Path.Combine(Game.DataFolder, "supplies.dat")));
+		Assert.False(EventManager.Instance.IsEventDone(EventManager.DREVENT.GAME_STARTED));
+		Game.Wait(30f);
+		Assert.True(Game.Shows(Game.S(Key.SP_A_DARK_ROOM)), Game.Screen());
+	}
+
+	[Fact]
+	public void AssignedWorkersProduceEveryTick()
+	{
+		Game.StartGame();
+		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.FUR, 5 } }, false);
+		WorkForceManager.Instance.AddGatherer(3);
+		WorkForceManager.Instance.IncreaseWorker(WORKER.HUNTER);
+		WorkForceManager.Instance.IncreaseWorker(WORKER.TANNER);
+		int wood = SupplyManager.Instance.GetSupplyCount(SUPPLY.WOOD);
+
+		Game.Wait(6f);
+
+		Assert.Equal(wood + 1, SupplyManager.Instance.GetSupplyCount(SUPPLY.WOOD));
+		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SUPPLY.MEAT));
+		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SUPPLY.FUR));	// 5 + 1 from the hunter - 5 for the tanner
+		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SUPPLY.LEATHER));
+	}
+}
