@@ -1,5 +1,4 @@
 // Plain stand-in for the Unity 4.6 engine: the built-in components (renderers, orthographic camera, animator, 2D physics bodies).
-using System.Collections.Generic;
 using UnityStandIn;
 
 namespace UnityEngine
@@ -22,7 +21,7 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 	}
 
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public float orthographicSize { get; set; } = 5;
 		public Color backgroundColor { get; set; }
@@ -56,13 +55,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class Animator : Behaviour
+	// The console shows no animation.
+	public class Animator : Component
 	{
-		private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
 		public void SetBool(string name, bool value)
 		{
-			bools[name] = value;
 		}
 	}
 
@@ -72,11 +69,10 @@ namespace UnityEngine
 		public float gravityScale { get; set; } = 1;
 		public bool isKinematic { get; set; }
 		public bool fixedAngle { get; set; }
-		private float torque;
 
+		// No rotation in this stand-in.
 		public void AddTorque(float torque)
 		{
-			this.torque += torque;
 		}
 	}
 

@@ -15,7 +15,7 @@ namespace UnityEngine
 		}
 
 		// The console screen shows text only.
-		public static void DrawTexture(Rect position, Texture image)
+		public static void DrawTexture(Rect position, Texture2D image)
 		{
 		}
 	}

@@ -135,7 +135,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get { return middle; } }
-		public Vector3 size { get { return extents + extents; } }
 		public Vector3 min { get { return middle - extents; } }
 		public Vector3 max { get { return middle + extents; } }
 	}

@@ -1,14 +1,10 @@
-// Plain stand-in for the Unity 4.6 engine: Behaviour, MonoBehaviour and coroutines (waits run in simulated game time).
+// Plain stand-in for the Unity 4.6 engine: MonoBehaviour and coroutines (waits run in simulated game time).
 using System.Collections;
 using UnityStandIn;
 
 namespace UnityEngine
 {
-	public class Behaviour : Component
-	{
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 
@@ -29,11 +25,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -43,7 +35,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
 		private readonly IEnumerator routine;

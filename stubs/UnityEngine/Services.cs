@@ -47,11 +47,6 @@ namespace UnityEngine
 			return button == 0 && down;
 		}
 
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && held;
-		}
-
 		public static bool GetMouseButtonUp(int button)
 		{
 			return button == 0 && up;
@@ -145,18 +140,11 @@ namespace UnityEngine
 		public string text { get; internal set; }
 	}
 
-	public class Texture : Object
+	public class Texture2D : Object
 	{
-		public Texture(string name)
+		public Texture2D(string name)
 		{
 			this.name = name;
-		}
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D(string name) : base(name)
-		{
 		}
 	}
 
