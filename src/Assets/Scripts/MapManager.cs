@@ -50,7 +50,7 @@ public class MapManager : BaseManager {
 	{
 		if (Instance != null)
 		{
-			Debug.LogError("Multiple instances of GameManagerScript!");
+			Debug.LogError("Multiple instances of MapManager!");
 		}
 
 		Instance = this;
