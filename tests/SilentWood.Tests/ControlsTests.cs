@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityStandIn;
 using Xunit;
+using SUPPLY = SupplyManager.SUPPLY;
 
 [Collection("game")]
 public class ControlsTests
@@ -28,22 +30,32 @@ public class ControlsTests
 	}
 
 	[Fact]
-	public void StepperSignsMoveSilentWoodWorkers()
+	public void WorkersAssignedWithTheSteppersProduceEveryTick()
 	{
 		Game.StartGame();
 		EventManager.Instance.SetEventDone(EventManager.DREVENT.SILENT_FOREST_UNLOCKED);
 		EventManager.Instance.SetEventDone(EventManager.DREVENT.LODGE_BUILT);
-		WorkForceManager.Instance.AddGatherer(2);
+		EventManager.Instance.SetEventDone(EventManager.DREVENT.TANNERY_BUILT);
+		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.FUR, 5 } }, false);
+		WorkForceManager.Instance.AddGatherer(3);
 		Game.Wait(0.5f);
 		Game.Tap(Game.S(LanguageManager.StringKey.MP_NEW_WORKERS));
 
 		TapSign(Game.S(LanguageManager.StringKey.SWP_HUNTERS), "+");
 		TapSign(Game.S(LanguageManager.StringKey.SWP_HUNTERS), "+");
-		Assert.Equal(2, WorkForceManager.Instance.workforce[WorkForceManager.WORKER.HUNTER]);
-
 		TapSign(Game.S(LanguageManager.StringKey.SWP_HUNTERS), "-");
+		TapSign(Game.S(LanguageManager.StringKey.SWP_TANNERS), "+");
 		Assert.Equal(1, WorkForceManager.Instance.workforce[WorkForceManager.WORKER.HUNTER]);
+		Assert.Equal(1, WorkForceManager.Instance.workforce[WorkForceManager.WORKER.TANNER]);
 		Assert.Equal(1, WorkForceManager.Instance.workforce[WorkForceManager.WORKER.GATHERER]);
+		int wood = Game.Stock(SUPPLY.WOOD), meat = Game.Stock(SUPPLY.MEAT), fur = Game.Stock(SUPPLY.FUR), leather = Game.Stock(SUPPLY.LEATHER);
+
+		Game.Wait(6f);
+
+		Assert.Equal(wood + 1, Game.Stock(SUPPLY.WOOD));
+		Assert.Equal(meat + 1, Game.Stock(SUPPLY.MEAT));
+		Assert.Equal(fur + 1 - 5, Game.Stock(SUPPLY.FUR));	// the hunter's fur, the tanner's 5
+		Assert.Equal(leather + 1, Game.Stock(SUPPLY.LEATHER));
 	}
 
 	// Taps the "+" or "-" drawn on the stepper whose text contains rowText.

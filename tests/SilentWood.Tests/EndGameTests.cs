@@ -4,7 +4,6 @@ using UnityEngine;
 using Xunit;
 using Key = LanguageManager.StringKey;
 using SUPPLY = SupplyManager.SUPPLY;
-using WORKER = WorkForceManager.WORKER;
 
 [Collection("game")]
 public class EndGameTests
@@ -91,23 +90,5 @@ public class EndGameTests
 		Assert.False(EventManager.Instance.IsEventDone(EventManager.DREVENT.GAME_STARTED));
 		Game.Wait(30f);
 		Assert.True(Game.Shows(Game.S(Key.SP_A_DARK_ROOM)), Game.Screen());
-	}
-
-	[Fact]
-	public void AssignedWorkersProduceEveryTick()
-	{
-		Game.StartGame();
-		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.FUR, 5 } }, false);
-		WorkForceManager.Instance.AddGatherer(3);
-		WorkForceManager.Instance.IncreaseWorker(WORKER.HUNTER);
-		WorkForceManager.Instance.IncreaseWorker(WORKER.TANNER);
-		int wood = SupplyManager.Instance.GetSupplyCount(SUPPLY.WOOD);
-
-		Game.Wait(6f);
-
-		Assert.Equal(wood + 1, SupplyManager.Instance.GetSupplyCount(SUPPLY.WOOD));
-		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SUPPLY.MEAT));
-		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SUPPLY.FUR));	// 5 + 1 from the hunter - 5 for the tanner
-		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SUPPLY.LEATHER));
 	}
 }

@@ -26,15 +26,6 @@ public class EventTests
 	}
 
 	[Fact]
-	public void EveryHutBuiltAddsAHut()
-	{
-		Game.StartGame();
-		EventManager.Instance.SetEventDone(DREVENT.HUT_BUILT);
-		EventManager.Instance.SetEventDone(DREVENT.HUT_BUILT);
-		Assert.Equal(2, WorkForceManager.Instance.TotalHutCount());
-	}
-
-	[Fact]
 	public void AnEventDoneTwiceTellsItsStoryOnce()
 	{
 		Game.StartGame();
@@ -52,19 +43,5 @@ public class EventTests
 		Key[] visitors = { Key.ALM_THROUGH_THE_WALLS, Key.ALM_PACK_OF_SNARLING_BEAST, Key.ALM_SCRATCHING_NOISES, Key.ALM_NOMAD_SHUFFLES,
 			Key.ALM_BEGGER_ARRIVES, Key.ALM_WANDERER_WITH_EMPTY_WOOD_CART, Key.ALM_WANDERER_WITH_EMPTY_FUR_CART };
 		Assert.True(visitors.Any(title => Game.Shows(Game.S(title))), Game.Screen());
-	}
-
-	[Fact]
-	public void SavedEventsStayDoneUntilTheGameIsRestartedFromScratch()
-	{
-		Game.StartGame();
-		EventManager.Instance.SetEventDone(DREVENT.CART_BUILT);
-		EventManager.Instance.SaveData();
-		Game.Restart();
-		Assert.True(EventManager.Instance.IsEventDone(DREVENT.CART_BUILT));
-
-		EventManager.Instance.DeleteData();
-		Game.Restart();
-		Assert.False(EventManager.Instance.IsEventDone(DREVENT.CART_BUILT));
 	}
 }

@@ -60,6 +60,11 @@ public static class Game
 		return string.Join("\n", System.Linq.Enumerable.Select(Player.Labels, label => label.text));
 	}
 
+	public static int Stock(SupplyManager.SUPPLY supply)
+	{
+		return SupplyManager.Instance.GetSupplyCount(supply);
+	}
+
 	public static string S(LanguageManager.StringKey key)
 	{
 		return LanguageManager.Instance.StringForKey(key);

@@ -9,11 +9,6 @@ using SUPPLY = SupplyManager.SUPPLY;
 [Collection("game")]
 public class JobTests
 {
-	static int Stock(SUPPLY supply)
-	{
-		return SupplyManager.Instance.GetSupplyCount(supply);
-	}
-
 	// Taps the farm plot in that column and row, where FarmViewScript lays its 4 x 5 plots out.
 	static void TapPlot(int column, int row)
 	{
@@ -36,7 +31,7 @@ public class JobTests
 		SupplyManager.Instance.supplies[SUPPLY.WOOD] = 4;
 		Game.Tap(Game.S(Key.MP_LIGHT_FIRE));
 
-		Assert.Equal(3, Stock(SUPPLY.WOOD));
+		Assert.Equal(3, Game.Stock(SUPPLY.WOOD));
 		Assert.Equal(Game.S(Key.SWM_FIRE_SMOLERING), NotificationManager.Instance.notifications[0]["notification"]);
 		Assert.True(Game.Shows(Game.S(Key.MP_STOKE_FIRE)), Game.Screen());
 	}
@@ -63,7 +58,7 @@ public class JobTests
 		Assert.True(EventManager.Instance.IsEventDone(DREVENT.CART_BUILT));
 		Assert.Equal(1, WorkForceManager.Instance.TotalTrapCount());
 		Assert.Equal(1, WorkForceManager.Instance.TotalHutCount());
-		Assert.Equal(0, Stock(SUPPLY.WOOD));
+		Assert.Equal(0, Game.Stock(SUPPLY.WOOD));
 
 		Game.Tap(Game.S(Key.BP_TRAP_BUTTON));
 		Game.Tap("(15 ");
@@ -103,8 +98,8 @@ public class JobTests
 		Game.Tap(Game.S(Key.MHNP_SCALES_BUTTON));
 		Game.Tap("(300 ");
 
-		Assert.Equal(0, Stock(SUPPLY.FUR));
-		Assert.Equal(11, Stock(SUPPLY.SCALE));
+		Assert.Equal(0, Game.Stock(SUPPLY.FUR));
+		Assert.Equal(11, Game.Stock(SUPPLY.SCALE));
 	}
 
 	[Fact]
@@ -128,7 +123,7 @@ public class JobTests
 		Game.Tap(Game.S(Key.DP_EMBARK_BUTTON));
 		Assert.NotNull(GameManagerScript.Instance.currentView.GetComponent<MapViewScript>());
 		Assert.Equal(10, DustyPathManager.Instance.hero.supplies[SUPPLY.CURED_MEAT]);
-		Assert.Equal(1, Stock(SUPPLY.CURED_MEAT));
+		Assert.Equal(1, Game.Stock(SUPPLY.CURED_MEAT));
 	}
 
 	[Fact]
@@ -163,12 +158,12 @@ public class JobTests
 
 		TapPlot(1, 2);	// plot 9, the first the wood clears
 		Game.Tap(Game.S(Key.FM_CULTIVATE_CORN));
-		Assert.Equal(0, Stock(SUPPLY.CORN));
+		Assert.Equal(0, Game.Stock(SUPPLY.CORN));
 		Assert.Equal(FarmMananger.FARMPLOT_TYPE.CORN_PLOT, (FarmMananger.FARMPLOT_TYPE)FarmMananger.Instance.mapDictionary[9]["type"]);
 
 		Game.Wait(120f);
 		TapPlot(1, 2);
-		Assert.Equal(500, Stock(SUPPLY.CORN));
+		Assert.Equal(500, Game.Stock(SUPPLY.CORN));
 	}
 
 	[Fact]
@@ -181,8 +176,8 @@ public class JobTests
 
 		Game.Tap(Game.S(Key.ALM_BUY_TEN_SCALES));
 
-		Assert.Equal(0, Stock(SUPPLY.FUR));
-		Assert.Equal(10, Stock(SUPPLY.SCALE));
+		Assert.Equal(0, Game.Stock(SUPPLY.FUR));
+		Assert.Equal(10, Game.Stock(SUPPLY.SCALE));
 		Assert.True(Game.Shows(Game.S(Key.ALM_EXCHANGED_GOODS)), Game.Screen());
 	}
 

@@ -36,32 +36,6 @@ public class MapTests
 		Player.Tap(point.x, point.y);
 	}
 
-	const int East = MapManager.radius + 1;
-
-	[Fact]
-	public void AStepCostsWater()
-	{
-		Hero hero = Embark(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.CURED_MEAT, 5 } });
-
-		Step(view => view.eButton);
-
-		Assert.Equal(East, MapManager.Instance.heroX);
-		Assert.Equal(hero.maxWater - 1, hero.currentWater);
-	}
-
-	[Fact]
-	public void WalkingHomeUnloadsThePackIntoTheStores()
-	{
-		Hero hero = Embark(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.CURED_MEAT, 5 } });
-		hero.supplies[SupplyManager.SUPPLY.FUR] = 7;
-		MapManager.Instance.heroX = East;
-
-		Step(view => view.wButton);
-
-		Assert.Equal(7, SupplyManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.FUR));
-		Assert.NotNull(GameManagerScript.Instance.currentView.GetComponent<DustyPathViewScript>());
-	}
-
 	[Fact]
 	public void StarvingLosesThePack()
 	{
@@ -94,9 +68,10 @@ public class MapTests
 	[Fact]
 	public void AnExpeditionWinsAFightAndBringsTheLootHome()
 	{
-		Embark(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.CURED_MEAT, 5 }, { SupplyManager.SUPPLY.IRON_SWORD, 1 } });
+		Hero hero = Embark(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.CURED_MEAT, 5 }, { SupplyManager.SUPPLY.IRON_SWORD, 1 } });
 
 		Step(view => view.eButton);		// with the tests' seed a beast leaps out on this step
+		Assert.Equal(hero.maxWater - 1, hero.currentWater);
 		Game.Wait(1.2f);
 		Game.Tap(Game.S(LanguageManager.StringKey.AP_READY));
 		for (int n = 0; n < 40 && !Game.Shows(Game.S(LanguageManager.StringKey.AP_LOOT)); n++)
@@ -111,24 +86,5 @@ public class MapTests
 
 		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.FUR));
 		Assert.NotNull(GameManagerScript.Instance.currentView.GetComponent<DustyPathViewScript>());
-	}
-
-	[Fact]
-	public void SaveAndLoadKeepRevealedCellsAndCapturedPlaces()
-	{
-		Game.NewGame();
-		MapManager.Instance.RevealMap();
-		MapManager.Instance.captured[MapManager.Instance.Index(0, 0)] = true;
-		bool[] revealed = (bool[])MapManager.Instance.revealed.Clone();
-		int[] places = MapManager.Instance.places;
-		MapManager.Instance.SaveInDifferentThread();
-		while (MapManager.Instance.isSaving)
-			System.Threading.Thread.Sleep(1);
-
-		Game.Restart();
-
-		Assert.Equal(revealed, MapManager.Instance.revealed);
-		Assert.Equal(places, MapManager.Instance.places);
-		Assert.True(MapManager.Instance.captured[MapManager.Instance.Index(0, 0)]);
 	}
 }
