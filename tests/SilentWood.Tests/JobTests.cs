@@ -167,6 +167,25 @@ public class JobTests
 	}
 
 	[Fact]
+	public void TheFarmsHensAreHeardAndNoCowUntilOneIsThere()
+	{
+		Game.StartGame();
+		EventManager.Instance.SetEventDone(DREVENT.SILENT_FOREST_UNLOCKED);
+		EventManager.Instance.SetEventDone(DREVENT.WISE_FARMER_ADVISE);
+		GameManagerScript.Instance.buttonTitleSilentForestNew = false;
+		FarmMananger.Instance.mapDictionary[9]["type"] = FarmMananger.FARMPLOT_TYPE.PAULTRY_PLOT;
+		Game.Wait(2f);
+		Game.Tap(Game.S(Key.MP_SILENT_WOOD));
+		Game.Tap(Game.S(Key.FM_FARM));
+		Player.Output.Clear();
+
+		Game.Wait(60f);
+
+		Assert.Contains("sound: chickenSound", Player.Output);
+		Assert.DoesNotContain("sound: cowSound", Player.Output);
+	}
+
+	[Fact]
 	public void AVisitorsTradeIsAnsweredAsItsButtonSays()
 	{
 		Game.StartGame();

@@ -23,6 +23,7 @@ public class FarmViewScript : BuilderViewScript {
 		farmLocalHeightInPixels = (deviceHeightInPixels - 4 * buttonHeightInPixels - 3 * paddingInPixels) / numberOfFarmRows;
 		
 		AddExtraItems();
+		StartCoroutine( SetConversation() );
 	}
 	
 	private void Update()
@@ -58,7 +59,7 @@ public class FarmViewScript : BuilderViewScript {
 			yield return new WaitForSeconds(Random.Range(7f, 15f));
 			if (FarmMananger.Instance.IsChickenAvailable())
 			{
-				if (FarmMananger.Instance.IsChickenAvailable())
+				if (FarmMananger.Instance.IsCowAvailable())
 				{
 					if (Random.Range(0, 10) % 2 == 0)
 					{
