@@ -53,11 +53,19 @@ namespace UnityEngine
 			get { return Player.frame >= resumeFrame && Player.now + 1e-6 >= resumeAt; }
 		}
 
-		// Runs to the next yield; false when the routine has ended.
+		// Runs to the next yield; false when the routine has ended or thrown (logged, as Unity does).
 		internal bool Step()
 		{
-			if (!routine.MoveNext())
+			try
 			{
+				if (!routine.MoveNext())
+				{
+					return false;
+				}
+			}
+			catch (System.Exception e)
+			{
+				Player.Error(e);
 				return false;
 			}
 			var wait = routine.Current as WaitForSeconds;

@@ -225,4 +225,27 @@ public class JobTests
 		Assert.Null(GameManagerScript.Instance.currentView.GetComponent<SettingsViewScript>());
 		Assert.True(Game.Shows(Game.S(Key.IAB_TITLE)), Game.Screen());
 	}
+
+	[Fact]
+	public void AnEmbarkRefusedByTheTrialLeavesTheDustyPathWorking()
+	{
+		Game.StartGame();
+		EventManager.Instance.SetEventDone(DREVENT.DUSTY_PATH_UNLOCKED);
+		EventManager.Instance.SetEventDone(DREVENT.FIRST_BONESPEAR);
+		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.CURED_MEAT, 2 } }, false);
+		PlayerPrefs.SetInt("timeToPurchse", 6);	// the six free uses spent
+		Game.Wait(2f);
+		Game.Tap(Game.S(Key.MP_DUSTY_PATH));
+		Game.Tap("+");	// cured meat; the bone spear is left unpacked
+		Game.Tap(Game.S(Key.DP_EMBARK_BUTTON));
+		Game.Wait(0.5f);
+		Game.Tap(Game.S(Key.IAB_CANCEL));
+		Player.Output.Clear();
+
+		Game.Tap("+");
+		Assert.DoesNotContain(Player.Output, line => line.StartsWith("error:"));
+		Assert.True(Game.Shows("2 " + Game.S(Key.DP_CURED_MEAT)), Game.Screen());
+		Assert.True(Game.Shows("0 " + Game.S(Key.DP_BONE_SPEAR)), Game.Screen());
+		Assert.NotNull(GameManagerScript.Instance.currentView.GetComponent<DustyPathViewScript>());
+	}
 }

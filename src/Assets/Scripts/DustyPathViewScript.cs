@@ -492,12 +492,12 @@ public class DustyPathViewScript : BuilderViewScript {
 			GameManagerScript.Instance.LoadMainView(this.gameObject);
 			break;
 		case 2:
-			if (DustyPathManager.Instance.Embark())
+			if (!store.hasItemBeenPurchased("com.galnomex.silentwoodfull") && store.isTimeToBuyItem()) {
+				AlertManager.Instance.ShowAlertPurchase();
+			} else if (DustyPathManager.Instance.Embark())
 			{
 				if (store.hasItemBeenPurchased("com.galnomex.silentwoodfull")) {
 					GameManagerScript.Instance.LoadMapView(this.gameObject);
-				} else if (store.isTimeToBuyItem()) {
-					AlertManager.Instance.ShowAlertPurchase();
 				} else {
 					store.incrementUsage();
 					GameManagerScript.Instance.LoadMapView(this.gameObject);
