@@ -13,10 +13,9 @@ public class EndGameTests
 		return GameManagerScript.Instance.currentView;
 	}
 
-	// A started game with alien alloy in the stores, the star ship opened, the hull reinforced with all of it, the ship lifted off.
+	// Alien alloy put in the stores, the star ship opened, the hull reinforced with all of it, the ship lifted off.
 	static void LiftOff(int alloy)
 	{
-		Game.StartGame();
 		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.ALIEN_ALLOY, alloy } }, false);
 		GameManagerScript.Instance.LoadStarShipView(View());
 		Game.Wait(0.1f);
@@ -54,6 +53,7 @@ public class EndGameTests
 	[Fact]
 	public void AStrongHullOutlastsTheMeteorsAndEndsTheGame()
 	{
+		Game.StartGame();
 		LiftOff(20);
 
 		Game.Wait(85f);
@@ -65,12 +65,27 @@ public class EndGameTests
 	[Fact]
 	public void ABareHullCrashesBackToTheStarShip()
 	{
+		Game.StartGame();
 		LiftOff(0);
 
 		Game.Wait(60f);
 
 		Assert.NotNull(View().GetComponent<StarShipViewScript>());
 		Assert.False(GameManagerScript.Instance.isGameOver);
+	}
+
+	[Fact]
+	public void AVisitorDueDuringTheFlightComesOnceTheShipIsBack()
+	{
+		Game.StartGame();
+		EventManager.Instance.SetEventDone(EventManager.DREVENT.HUT_BUILT);
+		Game.Wait(165f);	// the first visitor is due 180 s after the first hut
+		LiftOff(0);
+
+		Game.Wait(15f);	// the visitor falls due in the flight
+		Assert.NotNull(View().GetComponent<SpaceViewScript>());
+		Game.Wait(45f);	// the bare hull crashes back to the star ship, where the visitor comes
+		Assert.NotNull(View().GetComponent<AlertViewScript>());
 	}
 
 	[Fact]

@@ -44,4 +44,19 @@ public class EventTests
 			Key.ALM_BEGGER_ARRIVES, Key.ALM_WANDERER_WITH_EMPTY_WOOD_CART, Key.ALM_WANDERER_WITH_EMPTY_FUR_CART };
 		Assert.True(visitors.Any(title => Game.Shows(Game.S(title))), Game.Screen());
 	}
+
+	[Fact]
+	public void ThePlagueDueWhileAnotherAlertIsOpenComesOnceThatIsAnswered()
+	{
+		Game.StartGame();
+		EventManager.Instance.SetEventDone(DREVENT.HUT_BUILT);
+		EventManager.Instance.timeElapsedSinceLastPlague = 15 * 60f - 3f;
+		AlertManager.Instance.ShowAlert(AlertManager.PREDEFINED_ALERT.SELLER);
+		Game.Wait(8f);
+
+		Game.Tap(Game.S(Key.ALM_TURN_AWAY));
+		Game.Wait(3f);
+
+		Assert.True(Game.Shows(Game.S(Key.ALM_SICKNESS_SPREADS)) || Game.Shows(Game.S(Key.ALM_TERRIBLE_PLAGUE_SPREADS)), Game.Screen());
+	}
 }

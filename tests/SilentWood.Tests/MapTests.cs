@@ -47,6 +47,7 @@ public class MapTests
 		Assert.NotNull(GameManagerScript.Instance.currentView.GetComponent<DustyPathViewScript>());
 		Assert.Equal(0, DustyPathManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.TORCH));
 		Assert.Equal(0, SupplyManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.TORCH));
+		Assert.Equal(Game.S(LanguageManager.StringKey.FM_WORLD_FADES_DEFEATED), NotificationManager.Instance.notifications[0]["notification"]);
 	}
 
 	[Fact]

@@ -150,10 +150,18 @@ public class EventManager : BaseManager
 			SetEventDone(DREVENT.THIEVES_ARE_THERE);
 		}
 
-		timeElapsedSinceLastPlague += Time.deltaTime;
-		if (timeElapsedSinceLastPlague > plaguePeriod)
+		// Visitors and the plague come to the village's screens; their timers wait on the map, in space and at the game's end.
+		GameManagerScript.View view = GameManagerScript.Instance.activeMainView;
+		if (view == GameManagerScript.View.Map || view == GameManagerScript.View.Spaceview || view == GameManagerScript.View.GameOver)
 		{
-			timeElapsedSinceLastPlague = 0;
+			return;
+		}
+
+		// The plague stays due until it is shown (its answer starts the timer again): asked for when no alert is open, again 5 s on.
+		timeElapsedSinceLastPlague += Time.deltaTime;
+		if (timeElapsedSinceLastPlague > plaguePeriod && GameManagerScript.Instance.currentView.GetComponent<AlertViewScript>() == null)
+		{
+			timeElapsedSinceLastPlague = plaguePeriod - 5f;
 			AlertManager.Instance.ShowAlert(Visitor.PLAGUE);
 		}
 

@@ -59,6 +59,7 @@ public class MapScript : MonoBehaviour {
 		{
 			DustyPathManager.Instance.Death();
 			DustyPathManager.Instance.ExpeditionComplete(false);
+			NotificationManager.Instance.AddNotification(GS(LanguageManager.StringKey.FM_WORLD_FADES_DEFEATED), true);
 		}
 		else if (map.places[i] != -1 && !map.captured[i])
 		{
