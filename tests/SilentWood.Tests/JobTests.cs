@@ -19,6 +19,19 @@ public class JobTests
 		Player.Tap(point.x, point.y);
 	}
 
+	// A started game with the farm unlocked and what setUp puts there, the farm view opened.
+	static void OpenFarm(System.Action setUp)
+	{
+		Game.StartGame();
+		EventManager.Instance.SetEventDone(DREVENT.SILENT_FOREST_UNLOCKED);
+		EventManager.Instance.SetEventDone(DREVENT.WISE_FARMER_ADVISE);
+		GameManagerScript.Instance.buttonTitleSilentForestNew = false;
+		setUp();
+		Game.Wait(2f);
+		Game.Tap(Game.S(Key.MP_SILENT_WOOD));
+		Game.Tap(Game.S(Key.FM_FARM));
+	}
+
 	[Fact]
 	public void TheFireTakesWoodAndWithoutWoodIsRefused()
 	{
@@ -146,15 +159,11 @@ public class JobTests
 	[Fact]
 	public void ACornPlotPlantedGrowsAndIsHarvested()
 	{
-		Game.StartGame();
-		EventManager.Instance.SetEventDone(DREVENT.SILENT_FOREST_UNLOCKED);
-		EventManager.Instance.SetEventDone(DREVENT.WISE_FARMER_ADVISE);
-		GameManagerScript.Instance.buttonTitleSilentForestNew = false;
-		SilentForestManager.Instance.totalWoodCountAccumulated = 200;	// clears the first plot of trees
-		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.CORN, 100 } }, false);
-		Game.Wait(2f);
-		Game.Tap(Game.S(Key.MP_SILENT_WOOD));
-		Game.Tap(Game.S(Key.FM_FARM));
+		OpenFarm(() =>
+		{
+			SilentForestManager.Instance.totalWoodCountAccumulated = 200;	// clears the first plot of trees
+			SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.CORN, 100 } }, false);
+		});
 
 		TapPlot(1, 2);	// plot 9, the first the wood clears
 		Game.Tap(Game.S(Key.FM_CULTIVATE_CORN));
@@ -169,14 +178,7 @@ public class JobTests
 	[Fact]
 	public void TheFarmsHensAreHeardAndNoCowUntilOneIsThere()
 	{
-		Game.StartGame();
-		EventManager.Instance.SetEventDone(DREVENT.SILENT_FOREST_UNLOCKED);
-		EventManager.Instance.SetEventDone(DREVENT.WISE_FARMER_ADVISE);
-		GameManagerScript.Instance.buttonTitleSilentForestNew = false;
-		FarmMananger.Instance.mapDictionary[9]["type"] = FarmMananger.FARMPLOT_TYPE.PAULTRY_PLOT;
-		Game.Wait(2f);
-		Game.Tap(Game.S(Key.MP_SILENT_WOOD));
-		Game.Tap(Game.S(Key.FM_FARM));
+		OpenFarm(() => FarmMananger.Instance.mapDictionary[9]["type"] = FarmMananger.FARMPLOT_TYPE.PAULTRY_PLOT);
 		Player.Output.Clear();
 
 		Game.Wait(60f);
