@@ -335,6 +335,8 @@ public class AlertManager : BaseManager
 	public void ShowAlertJ()
 	{
 		if (isAlertCurrentlyShown) { return; }
+		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.EVEASION_PERK_EARNED) && EventManager.Instance.IsEventDone(EventManager.DREVENT.PRECISION_PERK_EARNED)
+		    && EventManager.Instance.IsEventDone(EventManager.DREVENT.STRENTH_PERK_EARNED)) { return; }
 		ShowAlert(AlertJ0());
 	}
 
@@ -1953,7 +1955,7 @@ public class AlertManager : BaseManager
 
 		int tag = 2034;
 		string actionString = GS(LanguageManager.StringKey.ALM_PROVIDE) + "\n(" + WorkForceManager.Instance.TotalWorkForce() * 2 + " " + GS(LanguageManager.StringKey.ALM_EGGS) + "‚ "
-			                  + WorkForceManager.Instance.TotalWorkForce() + " " + GS(LanguageManager.StringKey.ALM_MILK_PACKS) + ")";
+			                  + Mathf.Max(1, WorkForceManager.Instance.TotalWorkForce()) + " " + GS(LanguageManager.StringKey.ALM_MILK_PACKS) + ")";
 		AlertButton buy = new AlertButton(actionString, false, 0);
 		AlertButton letThemDie = new AlertButton(GS(LanguageManager.StringKey.ALM_IGNORE), true, 1);
 
@@ -2014,7 +2016,7 @@ public class AlertManager : BaseManager
 		int tag = 2037;
 
 		string actionString = GS(LanguageManager.StringKey.ALM_PROVIDE) + "\n(" + WorkForceManager.Instance.TotalWorkForce() * 2 + " " + GS(LanguageManager.StringKey.ALM_EGGS) + "‚ "
-			                  + WorkForceManager.Instance.TotalWorkForce() + " " + GS(LanguageManager.StringKey.ALM_MILK_PACKS) + ")";
+			                  + Mathf.Max(1, WorkForceManager.Instance.TotalWorkForce()) + " " + GS(LanguageManager.StringKey.ALM_MILK_PACKS) + ")";
 
 		AlertButton buy = new AlertButton(actionString, false, 0);
 		AlertButton letThemDie = new AlertButton(GS(LanguageManager.StringKey.ALM_IGNORE), true, 1);

@@ -177,7 +177,7 @@ public class DustyPathManager : BaseManager {
 
     public void UnloadItems()
     {
-        foreach (KeyValuePair<SupplyManager.SUPPLY, int> valuePair in suppliesDustyPath)
+        foreach (KeyValuePair<SupplyManager.SUPPLY, int> valuePair in new List<KeyValuePair<SupplyManager.SUPPLY, int>>(suppliesDustyPath))
         {
             if (valuePair.Value > 0)
                 SupplyManager.Instance.UnlockSupplyItem(valuePair.Key);
@@ -246,7 +246,7 @@ public class DustyPathManager : BaseManager {
 
     public void Death()
     {
-        foreach (KeyValuePair<SupplyManager.SUPPLY, int> valuePair in suppliesDustyPath)
+        foreach (KeyValuePair<SupplyManager.SUPPLY, int> valuePair in new List<KeyValuePair<SupplyManager.SUPPLY, int>>(suppliesDustyPath))
         {
             suppliesDustyPath[valuePair.Key] = 0;
         }

@@ -282,6 +282,11 @@ public class BuilderViewScript : BaseViewScript
 		DustyPathManager.Instance.SaveData();
 		MapManager.Instance.SaveInDifferentThread();
 		FarmMananger.Instance.SaveData();
+		StarShipManager.Instance.SaveData();
+		while (MapManager.Instance.isSaving)
+		{
+			yield return null;
+		}
 		saveButton.text = GS(LanguageManager.StringKey.BP_DONE_BUTTON);
 	}
 

@@ -41,6 +41,10 @@ public class EndGameTests
 		Game.Tap(Game.S(Key.SSP_UPGRADE_HP));	// no alloy left
 		Assert.Equal(6, StarShipManager.Instance.hullHP);
 		Assert.Equal(3, StarShipManager.Instance.thrusterCount);
+		Assert.Equal(0, Game.Stock(SUPPLY.ALIEN_ALLOY));
+		Game.Tap(Game.S(Key.GLB_BACK));	// the ship keeps what the alloy bought
+		Game.Tap(Game.S(Key.DP_STARSHIP_BUTTON));
+		Assert.Equal(6, StarShipManager.Instance.hullHP);
 
 		Game.Tap(Game.S(Key.SSP_LIFT_OFF));
 		Assert.NotNull(View().GetComponent<StarShipViewScript>());

@@ -46,6 +46,19 @@ public class EventTests
 	}
 
 	[Fact]
+	public void TheMasterWithNothingLeftToTeachStaysAway()
+	{
+		Game.StartGame();
+		EventManager.Instance.SetEventDone(DREVENT.EVEASION_PERK_EARNED);
+		EventManager.Instance.SetEventDone(DREVENT.PRECISION_PERK_EARNED);
+		EventManager.Instance.SetEventDone(DREVENT.STRENTH_PERK_EARNED);
+		AlertManager.Instance.ShowAlert(AlertManager.PREDEFINED_ALERT.MASTER);
+		Game.Wait(2.5f);
+
+		Assert.False(Game.Shows(Game.S(Key.ALM_OLD_WISE_WANDERER)), Game.Screen());
+	}
+
+	[Fact]
 	public void ThePlagueDueWhileAnotherAlertIsOpenComesOnceThatIsAnswered()
 	{
 		Game.StartGame();

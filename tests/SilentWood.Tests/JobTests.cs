@@ -203,6 +203,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void AnExchangeForGoodsNotYetInTheStoresAddsThem()
+	{
+		Game.StartGame();
+		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.FUR, 25 } }, false);
+
+		Assert.True(SupplyManager.Instance.ExchangeStock(new Dictionary<SUPPLY, int> { { SUPPLY.FUR, 25 } }, new Dictionary<SUPPLY, int> { { SUPPLY.HEN, 1 } }, false));
+
+		Assert.Equal(0, Game.Stock(SUPPLY.FUR));
+		Assert.Equal(1, Game.Stock(SUPPLY.HEN));
+	}
+
+	[Fact]
 	public void AfterTheFreeUsesTheUnlockGoesUnpaidAndTheGateStaysClosed()
 	{
 		Game.StartGame();

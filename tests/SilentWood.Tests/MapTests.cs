@@ -11,6 +11,11 @@ public class MapTests
 	static Hero Embark(Dictionary<SupplyManager.SUPPLY, int> pack)
 	{
 		Game.StartGame();
+		return Pack(pack);
+	}
+
+	static Hero Pack(Dictionary<SupplyManager.SUPPLY, int> pack)
+	{
 		SupplyManager.Instance.AddToStock(pack, false);
 		GameManagerScript.Instance.LoadDustyPathView(GameManagerScript.Instance.currentView);
 		Game.Wait(0.1f);
@@ -22,6 +27,19 @@ public class MapTests
 		Game.Tap(Game.S(LanguageManager.StringKey.DP_EMBARK_BUTTON));
 		Assert.NotNull(MapView());
 		return DustyPathManager.Instance.hero;
+	}
+
+	// The fight launched: ready, then the sword swung until the enemy falls and its loot is opened.
+	static void WinTheFight()
+	{
+		Game.Wait(1.2f);
+		Game.Tap(Game.S(LanguageManager.StringKey.AP_READY));
+		for (int n = 0; n < 40 && !Game.Shows(Game.S(LanguageManager.StringKey.AP_LOOT)); n++)
+		{
+			Player.Tap(Game.S(LanguageManager.StringKey.AP_SWING));
+			Game.Wait(0.5f);
+		}
+		Game.Tap(Game.S(LanguageManager.StringKey.AP_LOOT));
 	}
 
 	static MapViewScript MapView()
@@ -73,19 +91,48 @@ public class MapTests
 
 		Step(view => view.eButton);		// with the tests' seed a beast leaps out on this step
 		Assert.Equal(hero.maxWater - 1, hero.currentWater);
-		Game.Wait(1.2f);
-		Game.Tap(Game.S(LanguageManager.StringKey.AP_READY));
-		for (int n = 0; n < 40 && !Game.Shows(Game.S(LanguageManager.StringKey.AP_LOOT)); n++)
-		{
-			Player.Tap(Game.S(LanguageManager.StringKey.AP_SWING));
-			Game.Wait(0.5f);
-		}
-		Game.Tap(Game.S(LanguageManager.StringKey.AP_LOOT));
+		WinTheFight();
 		Game.Tap(Game.S(LanguageManager.StringKey.SM_FUR));
 		Game.Tap(Game.S(LanguageManager.StringKey.ALP_CONTINUE));
 		Step(view => view.wButton);
 
 		Assert.Equal(1, SupplyManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.FUR));
 		Assert.NotNull(GameManagerScript.Instance.currentView.GetComponent<DustyPathViewScript>());
+	}
+
+	[Fact]
+	public void TheFourthDampCaveOpensAtItsMouth()
+	{
+		Embark(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.CURED_MEAT, 5 } });
+
+		FightManager.Instance.LaunchCaptureSequence(FightManager.CAPTURE_ATTACK_SEQUENCE.DAMP_CAVE_D);
+		Game.Wait(0.1f);
+
+		Assert.True(Game.Shows(Game.S(LanguageManager.StringKey.FM_CAVE_MOUTH)), Game.Screen());
+	}
+
+	[Fact]
+	public void ADefeatInAPlaceEndsItsCaptureSoTheNextLootCapturesNothing()
+	{
+		Dictionary<SupplyManager.SUPPLY, int> pack = new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.CURED_MEAT, 5 }, { SupplyManager.SUPPLY.IRON_SWORD, 1 } };
+		Hero hero = Embark(pack);
+		FightManager.Instance.LaunchCaptureSequence(FightManager.CAPTURE_ATTACK_SEQUENCE.HOUSE_A);
+		Game.Wait(0.1f);
+		Game.Tap(Game.S(LanguageManager.StringKey.FM_GO_INSIDE));
+		Game.Wait(1.2f);
+		Game.Tap(Game.S(LanguageManager.StringKey.AP_READY));
+		hero.currentHealth = 1;
+		for (int n = 0; n < 40 && !Game.Shows(Game.S(LanguageManager.StringKey.AP_DEATH)); n++)
+			Game.Wait(0.5f);
+		Game.Tap(Game.S(LanguageManager.StringKey.AP_DEATH));
+		Game.Wait(10f);	// the embark is ready again
+
+		Pack(pack);
+		FightManager.Instance.LaunchEnemyWithoutSound(FightManager.ENEMY.STRANGE_BIRD);	// as a step on a path does
+		WinTheFight();
+		Game.Tap(Game.S(LanguageManager.StringKey.ALP_CONTINUE));
+
+		Assert.DoesNotContain(true, MapManager.Instance.captured);
+		Assert.NotNull(MapView());
 	}
 }

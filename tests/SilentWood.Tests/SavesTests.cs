@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
 using UnityEngine;
 using Xunit;
 using Key = LanguageManager.StringKey;
@@ -32,6 +36,7 @@ public class SavesTests
 		NotificationManager.Instance.AddSilentForestNotification(Game.S(Key.SWM_FIRE_DEAD), DREVENT.BUILDER_ALREADY_REVEALED);
 		MapManager.Instance.RevealMap();
 		MapManager.Instance.captured[0] = true;
+		StarShipManager.Instance.hullHP = 7;
 		bool[] revealed = (bool[])MapManager.Instance.revealed.Clone();
 		int[] places = MapManager.Instance.places;
 		Game.Wait(2f);
@@ -56,6 +61,16 @@ public class SavesTests
 		Assert.Equal(revealed, MapManager.Instance.revealed);
 		Assert.Equal(places, MapManager.Instance.places);
 		Assert.True(MapManager.Instance.captured[0]);
+		Assert.Equal(7, StarShipManager.Instance.hullHP);
+	}
+
+	[Fact]
+	public void ASaveFileHoldingAnotherKindOfObjectIsRefused()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "silentwood-tests", Guid.NewGuid().ToString("N"), "supplies.dat");
+		EasySerializer.SerializeObjectToFile(new ArrayList { 17 }, path);
+
+		Assert.Throws<SerializationException>(() => EasySerializer.DeserializeObjectFromFile(path));
 	}
 
 	[Fact]

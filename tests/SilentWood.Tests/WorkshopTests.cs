@@ -46,6 +46,7 @@ public class WorkshopTests
 	public void SoundOffSurvivesARestart()
 	{
 		Game.StartGame();
+		Assert.Equal(1f, AudioListener.volume);	// sound on: full volume
 		GameManagerScript.Instance.LoadBuilderView(GameManagerScript.Instance.currentView);
 		Game.Wait(0.5f);
 		Game.Tap(Game.S(LanguageManager.StringKey.BP_SETTINGS_BUTTON));

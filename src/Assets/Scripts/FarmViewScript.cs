@@ -75,6 +75,10 @@ public class FarmViewScript : BuilderViewScript {
 					SoundManagerScript.Instance.MakeChickenSound();
 				}
 			}
+			else if (FarmMananger.Instance.IsCowAvailable())
+			{
+				SoundManagerScript.Instance.MakeCowSound();
+			}
 		}
 	}
 

@@ -1000,6 +1000,7 @@ public class FightManager : BaseManager {
 		else
 		{
 			DustyPathManager.Instance.ThrowAll();
+			isCurrentlyCapturingPlace = false;
 			Destroy (currentAttackView);
 			GameManagerScript.Instance.LoadDustyPathView(mapViewScript.gameObject);
 			NotificationManager.Instance.AddNotification(GS(LanguageManager.StringKey.FM_WORLD_FADES_DEFEATED), true);
@@ -1104,6 +1105,10 @@ public class FightManager : BaseManager {
 			queue.Enqueue(CAPTURE_ATTACK_COMPONENTS.DAMP_CAVE_SMALL_CACHE);
 			break;
 		case CAPTURE_ATTACK_SEQUENCE.DAMP_CAVE_D:
+			queue.Enqueue(CAPTURE_ATTACK_COMPONENTS.DAMP_CAVE_IS_DARK);
+			queue.Enqueue(CAPTURE_ATTACK_COMPONENTS.DAMP_CAVE_STARTLED_BEAST);
+			queue.Enqueue(CAPTURE_ATTACK_COMPONENTS.DAMP_CAVE_LIZARD);
+			queue.Enqueue(CAPTURE_ATTACK_COMPONENTS.DAMP_CAVE_OLD_CASE);
 			break;
 		case CAPTURE_ATTACK_SEQUENCE.DESERTED_TOWN_A:
 			queue.Enqueue(CAPTURE_ATTACK_COMPONENTS.DESERTED_TOWN_SMALL_SUBURB);

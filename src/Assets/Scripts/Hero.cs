@@ -121,7 +121,7 @@ public class Hero {
 			carbine.usesResource =true;
 			carbine.resource = SupplyManager.SUPPLY.BATTERY;
 			carbine.recoveryTime =(EventManager.Instance.IsEventDone(EventManager.DREVENT.STRENTH_PERK_EARNED) ? 3 : 5 );
-			carbine.currentlyElapsedTime = (EventManager.Instance.IsEventDone(EventManager.DREVENT.STRENTH_PERK_EARNED) ? 3 : 4 );
+			carbine.currentlyElapsedTime = (EventManager.Instance.IsEventDone(EventManager.DREVENT.STRENTH_PERK_EARNED) ? 3 : 5 );
 			carbine.isWeapon = true;
 			carbine.isHealth = false;
 			carbine.damage = 8;

@@ -154,7 +154,6 @@ public class SpaceViewScript : BaseViewScript
 		{
 			downCounter += Time.deltaTime;
 			alpha = Mathf.Max(0.0f, (MAX_DOWN_COUNT - downCounter)/MAX_DOWN_COUNT);
-			downCounter += Time.deltaTime;
 		}
 	}
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.IO;
 
 public class StarShipManager : BaseManager
 {
@@ -15,6 +16,9 @@ public class StarShipManager : BaseManager
 
 	private float timeElapsedLiftOff = 0f;
 
+	// Data saved
+	private string filePath = "starship.dat";
+
 	private void Awake ()
 	{
 		if (Instance != null)
@@ -24,15 +28,19 @@ public class StarShipManager : BaseManager
 		Instance = this;
 	}
 
+	void Start()
+	{
+		LoadData();
+	}
+
 	private void Update ()
 	{
 		timeElapsedLiftOff = Mathf.Min(timeElapsedLiftOff + Time.deltaTime, fullTimeLiftOff);
 	}
 
+	// Each opening of the star ship view starts the countdown again; what the alloy bought stays.
 	public void Reset()
 	{
-		hullHP = baseHullHP;
-		thrusterCount = baseThrusterCount;
 		timeElapsedLiftOff = 0f;
 	}
 
@@ -44,5 +52,37 @@ public class StarShipManager : BaseManager
 	public float LiftOffReadyPercentage()
 	{
 		return timeElapsedLiftOff / fullTimeLiftOff * 0.97f;
+	}
+
+	// Save and Load methods
+	private void LoadData()
+	{
+		string dataPath = Application.persistentDataPath + "/" + this.filePath;
+		if (!File.Exists(dataPath))
+		{
+			hullHP = baseHullHP;
+			thrusterCount = baseThrusterCount;
+		}
+		else
+		{
+			SerializableDictionary<string, object> data = (SerializableDictionary<string, object>)EasySerializer.DeserializeObjectFromFile(dataPath);
+			hullHP = (int)data["hullHP"];
+			thrusterCount = (int)data["thrusterCount"];
+		}
+	}
+
+	public void SaveData()
+	{
+		string dataPath = Application.persistentDataPath + "/" + this.filePath;
+		SerializableDictionary<string, object> data = new SerializableDictionary<string, object>();
+		data["hullHP"] = hullHP;
+		data["thrusterCount"] = thrusterCount;
+		EasySerializer.SerializeObjectToFile(data, dataPath);
+	}
+
+	public void DeleteData()
+	{
+		string dataPath = Application.persistentDataPath + "/" + this.filePath;
+		File.Delete(dataPath);
 	}
 }

@@ -64,6 +64,7 @@ public class StarShipViewScript : BaseViewScript
 				if(alienAlloy > 0)
 				{
 					alienAlloy--;
+					SupplyManager.Instance.supplies[SupplyManager.SUPPLY.ALIEN_ALLOY]--;
 					StarShipManager.Instance.hullHP++;
 				}
 				break;
@@ -71,6 +72,7 @@ public class StarShipViewScript : BaseViewScript
 				if(alienAlloy > 0)
 				{
 					alienAlloy--;
+					SupplyManager.Instance.supplies[SupplyManager.SUPPLY.ALIEN_ALLOY]--;
 					StarShipManager.Instance.thrusterCount++;
 				}
 				break;

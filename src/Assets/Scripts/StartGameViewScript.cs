@@ -90,7 +90,6 @@ public class StartGameViewScript : BaseViewScript
 		{
 			downCounter += Time.deltaTime;
 			alpha = Mathf.Max(0.0f, (MAX_DOWN_COUNT - downCounter)/MAX_DOWN_COUNT);
-			downCounter += Time.deltaTime;
 		}
 	}
 		

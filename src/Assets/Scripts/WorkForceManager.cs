@@ -109,7 +109,7 @@ public class WorkForceManager: BaseManager {
 	}
 
 	public void KillWorkers(float percentage) {
-		foreach(KeyValuePair<WorkForceManager.WORKER, int> kvp in workforce) {
+		foreach(KeyValuePair<WorkForceManager.WORKER, int> kvp in new List<KeyValuePair<WorkForceManager.WORKER, int>>(workforce)) {
 			if (kvp.Value > 0 && kvp.Key != WorkForceManager.WORKER.HUT && kvp.Key != WorkForceManager.WORKER.TRAP) {
 				workforce[kvp.Key] -= Mathf.Max((int)(kvp.Value * percentage), 1);
 			}
@@ -224,7 +224,7 @@ public class WorkForceManager: BaseManager {
 		if (this.workforce[WORKER.GATHERER] < 5 * this.workforce[WORKER.CHARCUITER] && SupplyManager.Instance.supplies[SupplyManager.SUPPLY.WOOD] < 5 * this.workforce[WORKER.CHARCUITER] * 20) {
 			warnings.Add(GS(LanguageManager.StringKey.SWM_WOOD_RUNOUT));
 		}
-		if (this.workforce[WORKER.HUNTER] < 5 * this.workforce[WORKER.CHARCUITER] + this.workforce[WORKER.TRAPPER] && SupplyManager.Instance.supplies[SupplyManager.SUPPLY.FUR] < (5 * this.workforce[WORKER.CHARCUITER] + this.workforce[WORKER.TRAPPER]) * 20) {
+		if (this.workforce[WORKER.HUNTER] < 5 * this.workforce[WORKER.CHARCUITER] + this.workforce[WORKER.TRAPPER] && SupplyManager.Instance.supplies[SupplyManager.SUPPLY.MEAT] < (5 * this.workforce[WORKER.CHARCUITER] + this.workforce[WORKER.TRAPPER]) * 20) {
 			warnings.Add(GS(LanguageManager.StringKey.SWM_MEAT_RUNOUT));
 		}
 		if (this.workforce[WORKER.CHARCUITER] < (this.workforce[WORKER.IRON_MINER] + this.workforce[WORKER.COAL_MINER] + this.workforce[WORKER.SULPHER_MINER]) && SupplyManager.Instance.supplies[SupplyManager.SUPPLY.CURED_MEAT] < (this.workforce[WORKER.IRON_MINER] + this.workforce[WORKER.COAL_MINER] + this.workforce[WORKER.SULPHER_MINER]) * 20) {

@@ -258,7 +258,7 @@ public class SupplyManager : BaseManager
                 }
                 addMessage += (" " + stock.Value + " " + nameDictionary[stock.Key] + " ");
             }
-            supplies[stock.Key] = supplies[stock.Key] + stock.Value;
+            supplies[stock.Key] = GetSupplyCount(stock.Key) + stock.Value;
         }
         if(lineBreakDone)
         {

@@ -79,6 +79,7 @@ public class SettingsViewScript : BuilderViewScript
 			SilentForestManager.Instance.DeleteData();
 			DustyPathManager.Instance.DeleteData();
 			MapManager.Instance.DeleteData();
+			StarShipManager.Instance.DeleteData();
 			Application.LoadLevel(Application.loadedLevel);
 			PlayerPrefs.SetFloat("totaltime", 0);
 		}

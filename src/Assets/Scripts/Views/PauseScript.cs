@@ -100,6 +100,7 @@ public class GameOverScript : BaseViewScript {
 			DustyPathManager.Instance.DeleteData ();
 
 			MapManager.Instance.DeleteData ();
+			StarShipManager.Instance.DeleteData ();
 
 			Application.LoadLevel(Application.loadedLevel);
 
@@ -207,7 +208,7 @@ public class GameOverScript : BaseViewScript {
 	{
 		if (success)
 		{
-			((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI(leaderBoardId);
+			ReactToButtonTap(1);	// signed in: report the score, then show the board
 		}
 	}
 }

@@ -486,7 +486,7 @@ public class SilentForestViewScript : BaseViewScript
 			
 			if(WorkForceManager.Instance.TotalTrapCount() > 0)
 			{
-				if(SupplyManager.Instance.supplies[SupplyManager.SUPPLY.BAIT] > 50)
+				if(SupplyManager.Instance.supplies[SupplyManager.SUPPLY.BAIT] >= 50)
 				{
 					notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_BAITS) + " " + Mathf.Min(SupplyManager.Instance.supplies[SupplyManager.SUPPLY.BAIT], 1000) + SupplyManager.BackSlashString() + "1000";
 				}
@@ -586,7 +586,7 @@ public class SilentForestViewScript : BaseViewScript
 			
 			if(required < available)
 			{
-				int offset = Random.Range(0, 2);
+				int offset = Random.Range(0, 3);
 				if(offset == 0)
 					meat += available - required;
 				else if(offset == 1)

@@ -124,7 +124,7 @@ public class GameManagerScript : MonoBehaviour {
 		if(isSoundOff){
 			AudioListener.volume = 0.0f;
 		} else {
-			AudioListener.volume = 100.0f;
+			AudioListener.volume = 1.0f;
 		}
 		StoreEvents.OnMarketPurchase += onMarketPurchase;
 		StoreEvents.OnMarketRefund += onMarketRefund;
