@@ -231,7 +231,7 @@ public class BuilderViewScript : BaseViewScript
 				currentLine = currentFullLine.Substring(0, currentLine.Length + 1);
 				updateTimeElapsed = 0f;
 			}
-			else
+			else if (Event.current.type == EventType.Repaint)
 			{
 				updateTimeElapsed += Time.deltaTime;
 			}

@@ -20,6 +20,22 @@ namespace UnityEngine
 		}
 	}
 
+	// The event OnGUI is called for: the console player calls it once a frame, to draw the screen.
+	public class Event
+	{
+		public static Event current { get; } = new Event();
+
+		public EventType type
+		{
+			get { return EventType.Repaint; }
+		}
+	}
+
+	public enum EventType
+	{
+		Repaint
+	}
+
 	public class GUIStyle
 	{
 		public GUIStyleState normal { get; set; } = new GUIStyleState();

@@ -11,6 +11,7 @@ public class AlertViewScript : BaseViewScript {
 	public string feedback = "";
 
 	public float feedbacktime = 4f;
+	public bool feedbackPositive;
 	// This view will NOT implement an exit button.
 
 	public List<string> buttonLabels;
@@ -85,7 +86,7 @@ public class AlertViewScript : BaseViewScript {
 
 		if (feedbacktime > 0) {
 			style.fontSize = (int)(0.04f * Screen.width * LanguageManager.Instance.fontSizeMultiplier);
-			style.normal.textColor = Color.red;
+			style.normal.textColor = feedbackPositive ? Color.black : Color.red;
 			GUI.Label (notRect, feedback, style);
 		}
 		style.normal.textColor = Color.black;
@@ -94,6 +95,7 @@ public class AlertViewScript : BaseViewScript {
 	public void Feedback(string feedback, bool positive) {
 		this.feedbacktime = 3;
 		this.feedback = feedback;
+		this.feedbackPositive = positive;
 
 	}
 }

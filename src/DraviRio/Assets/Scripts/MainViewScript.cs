@@ -202,6 +202,15 @@ public class MainViewScript : BaseViewScript {
 			fireStrokeButton.barDisplay = FireManager.Instance.FlameReadyPercentage();
 		}
 		
+		//while no shown button is still fading in, the next one to appear fades in from nothing
+		if ((!silentForestButton.isVisible || silentForestButtonFullyShown) && (!dustyPathButton.isVisible || dustyPathButtonFullyShown)
+		    && (!suppliesButton.isVisible || suppliesButtonFullyShown) && (!builderButton.isVisible || builderButtonFullyShown)
+		    && (!mercantButton.isVisible || mercantButtonFullyShown) && (!workshopButton.isVisible || workshopButtonFullyShown))
+		{
+			currentButtonAlpha = 0.0f;
+			buttonColorElapsedTime = 0.0f;
+		}
+		
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.SILENT_FOREST_UNLOCKED))
 		{
 			silentForestButton.isVisible = true;
@@ -489,7 +498,7 @@ public class MainViewScript : BaseViewScript {
 							currentLine = currentFullLine.Substring(0,currentLine.Length+1);
 							updateTimeElapsed = 0;
 						}
-						else
+						else if (Event.current.type == EventType.Repaint)
 						{
 							updateTimeElapsed += Time.deltaTime;
 						}

@@ -419,6 +419,10 @@ public class GameManagerScript : MonoBehaviour {
 
 	}
 
+	void OnApplicationQuit() {
+		PlayerPrefs.SetFloat("totaltime", totalTime);
+	}
+
 
 	
 	public void onItemPurchased(PurchasableVirtualItem pvi, string payload){
