@@ -991,8 +991,8 @@ public class AlertManager : BaseManager
 		case (2032):
 			if (index == 0)
 			{
-				string supplies = SupplyManager.Instance.RemoveStock(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.EGG, 20 }, { SupplyManager.SUPPLY.MILK, 5 } }, true);
-				if (supplies != null)
+				string errorMessage = SupplyManager.Instance.RemoveStock(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.EGG, 20 }, { SupplyManager.SUPPLY.MILK, 5 } }, true);
+				if (errorMessage != null)
 				{
 					currentAlertView.Feedback(GS(LanguageManager.StringKey.ALM_NOT_ENOUGH_RESOURCE), false);
 				}
@@ -1026,10 +1026,10 @@ public class AlertManager : BaseManager
 
 			if (index == 0)
 			{
-				int newCountEggs = WorkForceManager.Instance.TotalWorkForce() * 2;
-				int newCountMilk = Mathf.Max(1, WorkForceManager.Instance.TotalWorkForce() * 1);
-				string supplies = SupplyManager.Instance.RemoveStock(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.EGG, newCountEggs }, { SupplyManager.SUPPLY.MILK, newCountMilk } }, true);
-				if (supplies != null)
+				int eggsNeeded = WorkForceManager.Instance.TotalWorkForce() * 2;
+				int milkNeeded = Mathf.Max(1, WorkForceManager.Instance.TotalWorkForce());
+				string errorMessage = SupplyManager.Instance.RemoveStock(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.EGG, eggsNeeded }, { SupplyManager.SUPPLY.MILK, milkNeeded } }, true);
+				if (errorMessage != null)
 				{
 					currentAlertView.Feedback(GS(LanguageManager.StringKey.ALM_NOT_ENOUGH_RESOURCE), false);
 				}
@@ -1066,10 +1066,10 @@ public class AlertManager : BaseManager
 			EventManager.Instance.SetEventDone(EventManager.DREVENT.FIRST_PLAGUE_ATTACK);
 			if (index == 0)
 			{
-				int newCountEggs = 2 * WorkForceManager.Instance.TotalWorkForce();
-				int newCountMilk = Mathf.Max(1, WorkForceManager.Instance.TotalWorkForce() * 1);
-				string supplies = SupplyManager.Instance.RemoveStock(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.EGG, newCountEggs }, { SupplyManager.SUPPLY.MILK, newCountMilk } }, true);
-				if (supplies != null)
+				int eggsNeeded = 2 * WorkForceManager.Instance.TotalWorkForce();
+				int milkNeeded = Mathf.Max(1, WorkForceManager.Instance.TotalWorkForce());
+				string errorMessage = SupplyManager.Instance.RemoveStock(new Dictionary<SupplyManager.SUPPLY, int> { { SupplyManager.SUPPLY.EGG, eggsNeeded }, { SupplyManager.SUPPLY.MILK, milkNeeded } }, true);
+				if (errorMessage != null)
 				{
 					currentAlertView.Feedback(GS(LanguageManager.StringKey.ALM_NOT_ENOUGH_RESOURCE), false);
 				}
@@ -1238,7 +1238,7 @@ public class AlertManager : BaseManager
 
 	private Alert AlertA0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SHUFFLING_NOISES);
 		string subtitle = GS(LanguageManager.StringKey.ALM_SHADOWS_DANCE);
 
@@ -1251,14 +1251,14 @@ public class AlertManager : BaseManager
 		buttons.Add(inAlert);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertA1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_VAGUE_SHAPES_MOVE);
 		string subtitle = GS(LanguageManager.StringKey.ALM_SOUNDS_STOP);
 
@@ -1269,14 +1269,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitButton);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertB0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_THROUGH_THE_WALLS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_CANT_TELL_THEY_UPTO);
 
@@ -1289,14 +1289,14 @@ public class AlertManager : BaseManager
 		buttons.Add(inAlert);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertB1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_BUNDLE_OF_STICKS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_NIGHT_IS_SILENT);
 
@@ -1307,14 +1307,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertC0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_PACK_OF_SNARLING_BEAST);
 		string subtitle = "";
 
@@ -1325,14 +1325,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertC1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_FIGHT_IS_SHORT);
 		string subtitle = GS(LanguageManager.StringKey.ALM_RETREAT_TO_MOURN);
 
@@ -1343,14 +1343,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertD0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SCRATCHING_NOISES);
 		string subtitle = GS(LanguageManager.StringKey.ALM_SOMETHING_IN_THERE);
 
@@ -1363,14 +1363,14 @@ public class AlertManager : BaseManager
 		buttons.Add(inAlert);
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertD1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WOOD_IS_MISSING);
 		string subtitle = GS(LanguageManager.StringKey.ALM_GROUND_LITTERED_TEETH);
 
@@ -1381,14 +1381,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertD2()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WOOD_IS_MISSING);
 		string subtitle = GS(LanguageManager.StringKey.ALM_GROUND_LITTERED_SCALES);
 
@@ -1399,14 +1399,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertE0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_NOMAD_SHUFFLES);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WONT_SAY_FROM_WHERE);
 
@@ -1423,14 +1423,14 @@ public class AlertManager : BaseManager
 		buttons.Add(buy3);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertE1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_NOMAD_SHUFFLES);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WONT_SAY_FROM_WHERE);
 
@@ -1447,14 +1447,14 @@ public class AlertManager : BaseManager
 		buttons.Add(buy3);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertE2()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_EXCHANGED_GOODS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WALK_AWAY_NO_WORD);
 
@@ -1465,14 +1465,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertF0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_BEGGER_ARRIVES);
 		string subtitle = GS(LanguageManager.StringKey.ALM_ASK_SPARE_FUR);
 
@@ -1487,14 +1487,14 @@ public class AlertManager : BaseManager
 		buttons.Add(buy2);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertF1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_BEGGER_THANKS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_LEAVES_PILE_OF_TEETH);
 
@@ -1505,14 +1505,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertG0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WANDERER_WITH_EMPTY_WOOD_CART);
 		string subtitle = GS(LanguageManager.StringKey.ALM_BUILDER_NOT_SURE);
 
@@ -1527,14 +1527,14 @@ public class AlertManager : BaseManager
 		buttons.Add(buy2);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertG1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WANDERER_RETURN);
 		string subtitle = GS(LanguageManager.StringKey.ALM_CART_PILED_WOOD);
 
@@ -1545,14 +1545,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertM0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WANDERER_WITH_EMPTY_FUR_CART);
 		string subtitle = GS(LanguageManager.StringKey.ALM_BUILDER_NOT_SURE);
 
@@ -1567,7 +1567,7 @@ public class AlertManager : BaseManager
 		buttons.Add(buy2);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
@@ -1575,7 +1575,7 @@ public class AlertManager : BaseManager
 	private Alert AlertM1()
 	{
 
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WANDERER_RETURN);
 		string subtitle = GS(LanguageManager.StringKey.ALM_CART_PILED_FUR);
 
@@ -1586,14 +1586,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertGM()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_WAITING_PATIENCE);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WANDERER_NEVER_RETURN);
 
@@ -1604,14 +1604,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertK0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_TRAPS_TORN);
 		string subtitle = GS(LanguageManager.StringKey.ALM_LARGE_PRINTS_LEAD);
 
@@ -1624,14 +1624,14 @@ public class AlertManager : BaseManager
 		buttons.Add(inAlert);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertK1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_BEAST_MATTED_BLOOD);
 		string subtitle = GS(LanguageManager.StringKey.ALM_LITTLE_RESISTANCE);
 
@@ -1642,14 +1642,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertL0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_GUNSHOT_RINGS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WELL_ARMED_MEN);
 
@@ -1660,14 +1660,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertL1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_AFTER_SKIRMISH);
 		string subtitle = "";
 
@@ -1678,14 +1678,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertH0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_HAUL_FILTHY_MAN);
 		string subtitle = "\n\n" + GS(LanguageManager.StringKey.ALM_SHOULD_BEHEAD);
 
@@ -1698,14 +1698,14 @@ public class AlertManager : BaseManager
 		buttons.Add(inAlert);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertH1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_MAN_IS_GRATE_FUL);
 		string subtitle = GS(LanguageManager.StringKey.ALM_SHARES_SNEAKING);
 
@@ -1716,14 +1716,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertH2()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SEPERATED_HEAD);
 		string subtitle = GS(LanguageManager.StringKey.ALM_BUSHES_SHAKE);
 
@@ -1734,14 +1734,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(inAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertI0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SCOUT_SAYS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WILLING_TALK);
 
@@ -1756,14 +1756,14 @@ public class AlertManager : BaseManager
 		buttons.Add(buy2);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertI1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SCOUT_SAYS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_WILLING_TALK);
 
@@ -1776,14 +1776,14 @@ public class AlertManager : BaseManager
 		buttons.Add(buy1);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertI2()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_BUSINESS_IS_DONE);
 		string subtitle = GS(LanguageManager.StringKey.ALM_SHE_WALKS_AWAY);
 
@@ -1794,14 +1794,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertJ0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_OLD_WISE_WANDERER);
 		string subtitle = GS(LanguageManager.StringKey.ALM_ASKS_FOR_LODGING);
 
@@ -1814,7 +1814,7 @@ public class AlertManager : BaseManager
 		buttons.Add(buy1);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
@@ -1824,7 +1824,7 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		for (int i = 0; i < skills.Count; i++)
 		{
-			buttons.Add(new AlertButton((string)skills[i]["name"], false, i, (EventManager.DREVENT)((int)skills[i]["skill"])));
+			buttons.Add(new AlertButton((string)skills[i]["name"], false, i, (EventManager.DREVENT)skills[i]["skill"]));
 		}
 
 		Alert alert = new Alert(ALERT_TYPE.EVENT_ALERT_PAST, GS(LanguageManager.StringKey.ALM_WANDERER_OFFERS_WISDOM), "", 2027, buttons);
@@ -1911,7 +1911,7 @@ public class AlertManager : BaseManager
 
 	private Alert AlertQ0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_MAN_HOBBLES_COUGHING);
 		string subtitle = GS(LanguageManager.StringKey.ALM_GOOD_FOOD_KEEP_SAFE);
 
@@ -1924,14 +1924,14 @@ public class AlertManager : BaseManager
 		buttons.Add(inAlert);
 		buttons.Add(outAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertQ1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_HE_SAID_HE_FARMS);
 		string subtitle = GS(LanguageManager.StringKey.ALM_LEAVES_CORN);
 
@@ -1942,14 +1942,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertR0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SICKNESS_SPREADS);
 
 
@@ -1965,14 +1965,14 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_GOOD_FOOD_FOR_VILLAGERS);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertR1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SICKNESS_IS_CURED);
 		string subtitle = GS(LanguageManager.StringKey.ALM_MUST_BE_THE_EGGS);
 
@@ -1983,14 +1983,14 @@ public class AlertManager : BaseManager
 		List<AlertButton> buttons = new List<AlertButton>();
 		buttons.Add(exitAlert);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertR2()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_SICKNESS_SPREADED);
 
 
@@ -2003,14 +2003,14 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_DAYS_SPENT_IN_BURIAL);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertR3()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_TERRIBLE_PLAGUE_SPREADS);
 
 		int tag = 2037;
@@ -2027,14 +2027,14 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_GOOD_FOOD_FOR_VILLAGERS);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertR4()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_PLAGUE_STOPPED);
 
 		int tag = 2038;
@@ -2046,14 +2046,14 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_ONLY_FEW_DIE);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertR5()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_PLAGUE_RIPS);
 
 
@@ -2066,33 +2066,33 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_NIGHT_WITH_SCREAMS);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertS0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_VILLAGER_FIND_ALIEN);
 
 		int tag = 2040;
 
-		AlertButton letThemDie = new AlertButton(GS(LanguageManager.StringKey.ALM_CHECK_IT), true, 0);
+		AlertButton checkButton = new AlertButton(GS(LanguageManager.StringKey.ALM_CHECK_IT), true, 0);
 
 		List<AlertButton> buttons = new List<AlertButton>();
-		buttons.Add(letThemDie);
+		buttons.Add(checkButton);
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_UNFAMILAR_SIGHTS);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertS1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_IT_WAS_SEARCHING);
 
 		int tag = 2041;
@@ -2104,33 +2104,33 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_SHOULD_BURY_DEEPER);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertT0()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_VILLAGER_FIND_EGGS);
 
 		int tag = 2042;
 
-		AlertButton letThemDie = new AlertButton(GS(LanguageManager.StringKey.ALM_CHECK_THEM), true, 0);
+		AlertButton checkButton = new AlertButton(GS(LanguageManager.StringKey.ALM_CHECK_THEM), true, 0);
 
 		List<AlertButton> buttons = new List<AlertButton>();
-		buttons.Add(letThemDie);
+		buttons.Add(checkButton);
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_RECENTLY_LAID);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
 
 	private Alert AlertT1()
 	{
-		int type = (int)ALERT_TYPE.EVENT_ALERT_PAST;
+		ALERT_TYPE type = ALERT_TYPE.EVENT_ALERT_PAST;
 		string title = GS(LanguageManager.StringKey.ALM_EGGS_NOT_FERTILIZED);
 
 		int tag = 2043;
@@ -2142,7 +2142,7 @@ public class AlertManager : BaseManager
 
 		string subtitle = GS(LanguageManager.StringKey.ALM_VILLAGERS_DOUBT_THE_CREATURE);
 
-		Alert alert = new Alert((ALERT_TYPE)type, title, subtitle, tag, buttons);
+		Alert alert = new Alert(type, title, subtitle, tag, buttons);
 
 		return alert;
 	}
