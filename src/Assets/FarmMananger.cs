@@ -248,7 +248,7 @@ public class FarmMananger : BaseManager {
 		currentlySelectedPlot = plotNumber;
 	}
 
-	public void AlertTapped(int tag, int index) {
+	public void AlertTapped(int tag, int buttonTag) {
 		SerializableDictionary<string, object> dict = mapDictionary[currentlySelectedPlot];
 		int chickenCount = (int) dict["chickenCount"];
 		int roosterCount = (int) dict["roosterCount"];
@@ -258,24 +258,24 @@ public class FarmMananger : BaseManager {
 		float cornPercentage = (float) dict["cornPercentage"];
 
 		// Paultry
-		if (index == 0) {
+		if (buttonTag == 0) {
 			// Add one rooster
 			dict["roosterCount"] = 1;
 			dict["type"] = FARMPLOT_TYPE.PAULTRY_PLOT;
-		} else if (index == 1) {
+		} else if (buttonTag == 1) {
 			// Add one cow
 			dict["cowCount"] = cowCount + 1;
 			dict["type"] = FARMPLOT_TYPE.CATTLE_PLOT;
-		} else if (index == 2) {
+		} else if (buttonTag == 2) {
 			// Add one com
 			dict["cornPercentage"] = .1f;
 			dict["type"] = FARMPLOT_TYPE.CORN_PLOT;
 
 			// Tutorial
 			EventManager.Instance.SetEventDone(EventManager.DREVENT.FIRST_CORN_PLANTED);
-		} else if (index == 3) {
+		} else if (buttonTag == 3) {
 			// Cancel... do nothing
-		} else if (index == 4) {
+		} else if (buttonTag == 4) {
 			// Kill all
 			int meatCount = chickenCount * 250 + roosterCount * 300 + cowCount * 500;
 			dict["chickenCount"] = 0;
@@ -288,16 +288,16 @@ public class FarmMananger : BaseManager {
 				{SupplyManager.SUPPLY.MEAT, meatCount}
 			}, true);
 			dict["type"] = FARMPLOT_TYPE.EMPTY_PLOT;
-		} else if (index == 5) {
+		} else if (buttonTag == 5) {
 			// Add one hen
 			dict["chickenCount"] = chickenCount + 1;
 			dict["type"] = FARMPLOT_TYPE.PAULTRY_PLOT;
-		} else if (index == 6) {
+		} else if (buttonTag == 6) {
 			// Complete the chicken count
 			dict["chickenCount"] = chickenCount + currentHensToBeAdded;
 			dict["type"] = FARMPLOT_TYPE.PAULTRY_PLOT;
 			currentHensToBeAdded = 0;
-		} else if (index == 7) {
+		} else if (buttonTag == 7) {
 			// Complete the cow count
 			dict["cowCount"] = cowCount + currentCowsToBeAdded;
 			dict["type"] = FARMPLOT_TYPE.CATTLE_PLOT;
@@ -345,7 +345,7 @@ public class FarmMananger : BaseManager {
 			);
 		alertButtons.Add(cancelButton);
 
-		Alert paultryAlert = new Alert(
+		Alert plotAlert = new Alert(
 			AlertManager.ALERT_TYPE.EVENT_ALERT_TRANSACTION,
 			GS(LanguageManager.StringKey.FM_USE_THIS_PLOT),
 			GS(LanguageManager.StringKey.FM_PROVIDE_YOUR_VILLAGERS),
@@ -353,7 +353,7 @@ public class FarmMananger : BaseManager {
 			alertButtons
 			);
 
-		AlertManager.Instance.ShowAlert(paultryAlert);
+		AlertManager.Instance.ShowAlert(plotAlert);
 	}
 
 	private void ShowPaultryWithNoRoosterAlert() {
@@ -397,26 +397,26 @@ public class FarmMananger : BaseManager {
 	private void ShowNotFullPaultryAlert(int emptySlot) {
 		List<AlertButton> alertButtons = new List<AlertButton>();
 
-		AlertButton roosterButton = new AlertButton();
+		AlertButton addHenButton = new AlertButton();
 		Dictionary<SupplyManager.SUPPLY, int> removableSupply = new Dictionary<SupplyManager.SUPPLY, int>(){
 			{SupplyManager.SUPPLY.HEN, 1}
 		};
-		roosterButton.title = GS(LanguageManager.StringKey.FM_ADD_A_HEN);
-		roosterButton.buttonTag = 5;
-		roosterButton.removeSupply = removableSupply;
-		roosterButton.isDismisal = false;
-		alertButtons.Add(roosterButton);
+		addHenButton.title = GS(LanguageManager.StringKey.FM_ADD_A_HEN);
+		addHenButton.buttonTag = 5;
+		addHenButton.removeSupply = removableSupply;
+		addHenButton.isDismisal = false;
+		alertButtons.Add(addHenButton);
 
-		AlertButton henButton = new AlertButton();
+		AlertButton fillHensButton = new AlertButton();
 		currentHensToBeAdded = Mathf.Min(emptySlot, Mathf.Max(1, SupplyManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.HEN)));
 		removableSupply = new Dictionary<SupplyManager.SUPPLY, int>(){
 			{SupplyManager.SUPPLY.HEN, currentHensToBeAdded}
 		};
-		henButton.title = GS(LanguageManager.StringKey.FM_FILL_HENS);
-		henButton.buttonTag = 6;
-		henButton.removeSupply = removableSupply;
-		henButton.isDismisal = false;
-		alertButtons.Add(henButton);
+		fillHensButton.title = GS(LanguageManager.StringKey.FM_FILL_HENS);
+		fillHensButton.buttonTag = 6;
+		fillHensButton.removeSupply = removableSupply;
+		fillHensButton.isDismisal = false;
+		alertButtons.Add(fillHensButton);
 
 		AlertButton killallButton = new AlertButton(
 			GS(LanguageManager.StringKey.FM_KILL_ALL_FOR_MEAT),
@@ -456,16 +456,16 @@ public class FarmMananger : BaseManager {
 		cowButton.isDismisal = false;
 		alertButtons.Add(cowButton);
 
-		AlertButton henButton = new AlertButton();
+		AlertButton fillCowsButton = new AlertButton();
 		currentCowsToBeAdded = Mathf.Min(emptySlot, Mathf.Max(1, SupplyManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.COW)));
 		removableSupply = new Dictionary<SupplyManager.SUPPLY, int>(){
 			{SupplyManager.SUPPLY.COW, currentCowsToBeAdded}
 		};
-		henButton.title = GS(LanguageManager.StringKey.FM_FILL_COWS);
-		henButton.buttonTag = 7;
-		henButton.removeSupply = removableSupply;
-		henButton.isDismisal = false;
-		alertButtons.Add(henButton);
+		fillCowsButton.title = GS(LanguageManager.StringKey.FM_FILL_COWS);
+		fillCowsButton.buttonTag = 7;
+		fillCowsButton.removeSupply = removableSupply;
+		fillCowsButton.isDismisal = false;
+		alertButtons.Add(fillCowsButton);
 
 		AlertButton killallButton = new AlertButton(
 			GS(LanguageManager.StringKey.FM_KILL_ALL_FOR_MEAT),
@@ -481,7 +481,7 @@ public class FarmMananger : BaseManager {
 		);
 		alertButtons.Add(cancelButton);
 
-		Alert paultryAlert = new Alert(
+		Alert plotAlert = new Alert(
 			AlertManager.ALERT_TYPE.EVENT_ALERT_TRANSACTION,
 			GS(LanguageManager.StringKey.FM_USE_THIS_PLOT),
 			GS(LanguageManager.StringKey.FM_PROVIDE_YOUR_VILLAGERS),
@@ -489,7 +489,7 @@ public class FarmMananger : BaseManager {
 			alertButtons
 		);
 
-		AlertManager.Instance.ShowAlert(paultryAlert);
+		AlertManager.Instance.ShowAlert(plotAlert);
 	}
 
 	private void ShowFullPatchAlert() {
@@ -509,7 +509,7 @@ public class FarmMananger : BaseManager {
 			);
 		alertButtons.Add(cancelButton);
 		
-		Alert paultryAlert = new Alert(
+		Alert plotAlert = new Alert(
 			AlertManager.ALERT_TYPE.EVENT_ALERT_TRANSACTION,
 			GS(LanguageManager.StringKey.FM_USE_THIS_PLOT),
 			GS(LanguageManager.StringKey.FM_PROVIDE_YOUR_VILLAGERS),
@@ -517,6 +517,6 @@ public class FarmMananger : BaseManager {
 			alertButtons
 			);
 		
-		AlertManager.Instance.ShowAlert(paultryAlert);
+		AlertManager.Instance.ShowAlert(plotAlert);
 	}
 }

@@ -318,13 +318,9 @@ public class GameManagerScript : MonoBehaviour {
 		
 		// Get render bounds
 		Camera cam = Camera.main;
-		float height = 2f * cam.orthographicSize;
-		float width = height * cam.aspect;
 		
-		float px = (float)cam.pixelWidth;
-		float py = (float)cam.pixelHeight;
-
-		Vector3 newPosition = new Vector3(Camera.main.transform.position.x -  width / 2, Camera.main.transform.position.y + height / 2, 0);
+		float px = cam.pixelWidth;
+		float py = cam.pixelHeight;
 
 		// Instantiate the background sprite
 		Transform transParentSprite = Instantiate(transparentPrefab) as Transform;

@@ -32,7 +32,7 @@ public class WorkForceManager: BaseManager {
 	public SerializableDictionary<WORKER, int> workforce;
 	public string idleNotification = "";
 
-	private float timeElapsedSinceLastIdleNotification = 3f;
+	private float timeToNextIdleNotification = 3f;
 
 	private void Awake() {
 		if (Instance != null)
@@ -61,7 +61,7 @@ public class WorkForceManager: BaseManager {
 
 	// Update is called once per frame
 	void Update () {
-		timeElapsedSinceLastIdleNotification = Mathf.Max(0, timeElapsedSinceLastIdleNotification - Time.deltaTime);
+		timeToNextIdleNotification = Mathf.Max(0, timeToNextIdleNotification - Time.deltaTime);
 		powerWorkerTimer = Mathf.Max(0, powerWorkerTimer - Time.deltaTime);
 	}
 
@@ -287,8 +287,8 @@ public class WorkForceManager: BaseManager {
 				}
 			}
 
-			int chars = this.workforce[WorkForceManager.WORKER.CHARCUITER];
-			for(int i = 0; i < chars; i ++) {
+			int charcutiers = this.workforce[WorkForceManager.WORKER.CHARCUITER];
+			for(int i = 0; i < charcutiers; i ++) {
 				SerializableDictionary<SupplyManager.SUPPLY, int> needed = new SerializableDictionary<SupplyManager.SUPPLY, int>();
 				needed[SupplyManager.SUPPLY.MEAT] = 5;
 				needed[SupplyManager.SUPPLY.WOOD] = 5;
@@ -375,8 +375,8 @@ public class WorkForceManager: BaseManager {
 			}
 
 			idleNotification = "";
-			if (timeElapsedSinceLastIdleNotification <= 0 && idleWorkers.Count > 0) {
-				timeElapsedSinceLastIdleNotification = 5;
+			if (timeToNextIdleNotification <= 0 && idleWorkers.Count > 0) {
+				timeToNextIdleNotification = 5;
 				WORKER idleWorker = idleWorkers[UnityEngine.Random.Range(0, idleWorkers.Count)];
 				if (idleWorker == WORKER.TRAPPER) {
 					idleNotification = GS(LanguageManager.StringKey.SWM_TRAPPER_IDLE);
