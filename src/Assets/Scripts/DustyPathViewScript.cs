@@ -109,22 +109,22 @@ public class DustyPathViewScript : BuilderViewScript {
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.CONVOY_BOUGHT))
 		{
 			carryString = GS(LanguageManager.StringKey.DP_CONVOY) + " " + DustyPathManager.Instance.TotoalWeight()
-				+ SupplyManager.BackSlashString() + "700";
+				+ SupplyManager.SlashString() + "700";
 		}
 		else if (EventManager.Instance.IsEventDone(EventManager.DREVENT.WAGON_BOUGHT))
 		{
 			carryString = GS(LanguageManager.StringKey.DP_WAGON) + " " + DustyPathManager.Instance.TotoalWeight()
-				+ SupplyManager.BackSlashString() + "400";
+				+ SupplyManager.SlashString() + "400";
 		}
 		else if (EventManager.Instance.IsEventDone(EventManager.DREVENT.RUCKSACK_BOUGHT))
 		{
 			carryString = GS(LanguageManager.StringKey.DP_RUCKSACK) + " " + DustyPathManager.Instance.TotoalWeight()
-				+ SupplyManager.BackSlashString() + "200";
+				+ SupplyManager.SlashString() + "200";
 		}
 		else
 		{
 			carryString = GS(LanguageManager.StringKey.DP_BAG) + " " + DustyPathManager.Instance.TotoalWeight()
-				+ SupplyManager.BackSlashString() + "100";
+				+ SupplyManager.SlashString() + "100";
 		}
 		
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.WATER_TANK_BOUGHT))

@@ -967,59 +967,59 @@ public class LanguageManager : BaseManager {
 				fontSizeMultiplier = 1.0f;
 
 		PlayerPrefs.SetInt ("SELECTED_LANG", (int)lang);
-		string name = "english";
+		string fileName = "english";
 		GameManagerScript.Instance.font = englishFont;
 		switch (lang) {
 		case Language.CHINESE:
-			name = "english";
+			fileName = "english";
 			GameManagerScript.Instance.font = chineseFont;
 			break;
 		case Language.ENGLISH:
-			name = "english";
+			fileName = "english";
 			GameManagerScript.Instance.font = englishFont;
 			break;
 		case Language.FRENCH:
 			GameManagerScript.Instance.font = frenchFont;
-			name = "french";
+			fileName = "french";
 			break;
 		case Language.GERMAN:
 			fontSizeMultiplier = 0.85f;
 
 			GameManagerScript.Instance.font = germanFont;
-			name = "german";
+			fileName = "german";
 			break;
 		case Language.ITALIAN:
 			GameManagerScript.Instance.font = italianFont;
-			name = "english";
+			fileName = "english";
 			break;
 		case Language.JAPANESE:
 			GameManagerScript.Instance.font = englishFont;
-			name = "japanese";
+			fileName = "japanese";
 			fontSizeMultiplier = 0.85f;
 			break;
 		case Language.KOREAN:
 			GameManagerScript.Instance.font = koreanFont;
 			fontSizeMultiplier = 0.85f;
-			name = "korean";
+			fileName = "korean";
 			break;
 		case Language.PORTUGESE:
 			GameManagerScript.Instance.font = portugeseFont;
-			name = "portuguese";
+			fileName = "portuguese";
 			break;
 		case Language.RUSSIAN:
 			GameManagerScript.Instance.font = russianFont;
-			name = "english";
+			fileName = "english";
 			break;
 		case Language.SPANISH:
 			GameManagerScript.Instance.font = spanishFont;
-			name = "spanish";
+			fileName = "spanish";
 			break;
 		case Language.TAMIL:
 			GameManagerScript.Instance.font = tamilFont;
-			name = "tamil";
+			fileName = "tamil";
 			break;
 		default:
-			name = "english";
+			fileName = "english";
 			break;
 		}
 
@@ -1028,13 +1028,13 @@ public class LanguageManager : BaseManager {
 		}		
 
 		string text;
-		FileInfo matFile = null;
+		FileInfo languageFile = null;
 		TextReader textReader = null;
-		matFile = new FileInfo(Application.dataPath + "/Languages/"+name+".txt");
-		if (matFile != null && matFile.Exists) {
-			textReader = matFile.OpenText ();
+		languageFile = new FileInfo(Application.dataPath + "/Languages/"+fileName+".txt");
+		if (languageFile != null && languageFile.Exists) {
+			textReader = languageFile.OpenText ();
 		} else {
-			TextAsset txtAsset = (TextAsset)Resources.Load ("Languages/"+name, typeof(TextAsset));
+			TextAsset txtAsset = (TextAsset)Resources.Load ("Languages/"+fileName, typeof(TextAsset));
 			textReader = new StringReader (txtAsset.text);
 		}
 

@@ -207,9 +207,9 @@ public class SupplyManager : BaseManager
             if (supplyCount < stock.Value)
             {
                 string tempMsg = GS(LanguageManager.StringKey.SM_COSTS);
-                foreach(KeyValuePair<SUPPLY, int> stock1 in stocks)
+                foreach(KeyValuePair<SUPPLY, int> costEntry in stocks)
                 {
-                    tempMsg += (" " + stock1.Value + " " + nameDictionary[stock1.Key] + " ");
+                    tempMsg += (" " + costEntry.Value + " " + nameDictionary[costEntry.Key] + " ");
                 }
                 return tempMsg + "\n" + GS(LanguageManager.StringKey.SM_NEED) + " " + (stock.Value - supplyCount) + " " + nameDictionary[stock.Key] + " " + GS(LanguageManager.StringKey.SM_MORE);    
             }
@@ -738,7 +738,7 @@ public class SupplyManager : BaseManager
         return supplies[supply];
     }
 
-    public static string BackSlashString()
+    public static string SlashString()
     {
         return "／";   
     }

@@ -55,8 +55,8 @@ public class FarmButtonScript : ButtonScript
                 {
                     this.UpdateCows((int)plotDict["cowCount"]);
                    
-                    this.text = "  " + GS(LanguageManager.StringKey.FP_MILK) + SupplyManager.ColonString() + (int)plotDict["milkCount"] + SupplyManager.BackSlashString() + "100\n" +
-                                "  " + GS(LanguageManager.StringKey.FP_POPULATION_SHORT) + SupplyManager.ColonString() + (int)plotDict["cowCount"] + SupplyManager.BackSlashString() + 6;
+                    this.text = "  " + GS(LanguageManager.StringKey.FP_MILK) + SupplyManager.ColonString() + (int)plotDict["milkCount"] + SupplyManager.SlashString() + "100\n" +
+                                "  " + GS(LanguageManager.StringKey.FP_POPULATION_SHORT) + SupplyManager.ColonString() + (int)plotDict["cowCount"] + SupplyManager.SlashString() + 6;
                 } break;
             case FarmMananger.FARMPLOT_TYPE.CORN_PLOT:
                 {
@@ -67,8 +67,8 @@ public class FarmButtonScript : ButtonScript
                 } break;
             case FarmMananger.FARMPLOT_TYPE.PAULTRY_PLOT:
                 {
-                    this.text = "  " + GS(LanguageManager.StringKey.FP_EGG) + SupplyManager.ColonString() + (int)plotDict["eggCount"] + SupplyManager.BackSlashString() + "100\n" +
-                                "  " + GS(LanguageManager.StringKey.FP_POPULATION_SHORT) + SupplyManager.ColonString() + ((int)plotDict["chickenCount"] + (int)plotDict["roosterCount"]) + SupplyManager.BackSlashString() + 12;
+                    this.text = "  " + GS(LanguageManager.StringKey.FP_EGG) + SupplyManager.ColonString() + (int)plotDict["eggCount"] + SupplyManager.SlashString() + "100\n" +
+                                "  " + GS(LanguageManager.StringKey.FP_POPULATION_SHORT) + SupplyManager.ColonString() + ((int)plotDict["chickenCount"] + (int)plotDict["roosterCount"]) + SupplyManager.SlashString() + 12;
                     this.UpdateChickens((int)plotDict["chickenCount"]);
                     this.UpdateRoosters((int)plotDict["roosterCount"]);
                 } break;

@@ -119,8 +119,8 @@ public class AttackViewScript : AlertViewScript {
 			}
 		}	
 		
-		heroHealthScore = attackObject.hero.currentHealth + SupplyManager.BackSlashString() + heroHealthMax + " " + GS(LanguageManager.StringKey.AP_HP);
-		enemyHealthScore = enemyHealth + SupplyManager.BackSlashString() + enemyHealthMax + " " + GS(LanguageManager.StringKey.AP_HP);
+		heroHealthScore = attackObject.hero.currentHealth + SupplyManager.SlashString() + heroHealthMax + " " + GS(LanguageManager.StringKey.AP_HP);
+		enemyHealthScore = enemyHealth + SupplyManager.SlashString() + enemyHealthMax + " " + GS(LanguageManager.StringKey.AP_HP);
 		
 	}
 	

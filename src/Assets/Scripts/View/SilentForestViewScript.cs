@@ -481,24 +481,24 @@ public class SilentForestViewScript : BaseViewScript
 			
 			if(WorkForceManager.Instance.TotalHutCount() > 0)
 			{
-				notificationMessage += GS(LanguageManager.StringKey.SWP_POPULATION) + " " + WorkForceManager.Instance.TotalWorkForce() + SupplyManager.BackSlashString() + WorkForceManager.Instance.TotalHutCount() * 4;
+				notificationMessage += GS(LanguageManager.StringKey.SWP_POPULATION) + " " + WorkForceManager.Instance.TotalWorkForce() + SupplyManager.SlashString() + WorkForceManager.Instance.TotalHutCount() * 4;
 			}
 			
 			if(WorkForceManager.Instance.TotalTrapCount() > 0)
 			{
 				if(SupplyManager.Instance.supplies[SupplyManager.SUPPLY.BAIT] >= 50)
 				{
-					notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_BAITS) + " " + Mathf.Min(SupplyManager.Instance.supplies[SupplyManager.SUPPLY.BAIT], 1000) + SupplyManager.BackSlashString() + "1000";
+					notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_BAITS) + " " + Mathf.Min(SupplyManager.Instance.supplies[SupplyManager.SUPPLY.BAIT], 1000) + SupplyManager.SlashString() + "1000";
 				}
 				else
 				{
-					notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_TRAPS) + " " + WorkForceManager.Instance.TotalTrapCount() + SupplyManager.BackSlashString() + "30";
+					notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_TRAPS) + " " + WorkForceManager.Instance.TotalTrapCount() + SupplyManager.SlashString() + "30";
 				}
 			}
 			
 			if(WorkForceManager.Instance.TotalHutCount() > 0)
 			{
-				notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_HUTS) + " " + WorkForceManager.Instance.TotalHutCount() + SupplyManager.BackSlashString() + "20";
+				notificationMessage += "\n" + GS(LanguageManager.StringKey.SWP_HUTS) + " " + WorkForceManager.Instance.TotalHutCount() + SupplyManager.SlashString() + "20";
 			}
 			
 			GUI.Label(mainInfoRect, notificationMessage, style);

@@ -163,7 +163,7 @@ public class AttackLootViewScript : BaseViewScript {
 			titleColor = Color.black;
 		}
 
-		title = lootType+SupplyManager.ColonString()+" "+DustyPathManager.Instance.TotoalWeight()+SupplyManager.BackSlashString()+allowedWeight;
+		title = lootType+SupplyManager.ColonString()+" "+DustyPathManager.Instance.TotoalWeight()+SupplyManager.SlashString()+allowedWeight;
 	}
 
 	private void SetCategorySelected(int i)
