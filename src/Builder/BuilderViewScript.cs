@@ -64,9 +64,9 @@ public class BuilderViewScript : BaseViewScript
 	{
 		base.Start();
 		PlaceBackButton(1);
-		float num = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + BaseViewScript.deviceHeightInPixels / 2f;
-		float num2 = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels / 2f;
-		notificationRect = new Rect(num2 + BaseViewScript.paddingInPixels, (float)Screen.height - (num - (1.5f * BaseViewScript.paddingInPixels + BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels, BaseViewScript.buttonHeightInPixels);
+		float topY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + BaseViewScript.deviceHeightInPixels / 2f;
+		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels / 2f;
+		notificationRect = new Rect(leftX + BaseViewScript.paddingInPixels, (float)Screen.height - (topY - (1.5f * BaseViewScript.paddingInPixels + BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels, BaseViewScript.buttonHeightInPixels);
 		paddingBetweenButtons = BaseViewScript.padding / 2f;
 		paddingBetweenButtonsInPixels = BaseViewScript.paddingInPixels / 2f;
 		buttonLocalWidth = (BaseViewScript.deviceWidth - 2f * BaseViewScript.padding - (float)(buttonsPerRow - 1) * paddingBetweenButtons) / (float)buttonsPerRow;
@@ -86,36 +86,34 @@ public class BuilderViewScript : BaseViewScript
 
 	public Transform PlaceSettingButton(int id)
 	{
-		float num = BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels;
-		float num2 = BaseViewScript.buttonHeightInPixels;
-		Transform transform = Object.Instantiate(buttonBGPrefab) as Transform;
-		Vector3 vector = Camera.main.WorldToScreenPoint(transform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(transform.renderer.bounds.min);
-		Vector3 localScale = transform.localScale;
-		localScale.x = num / vector.x;
-		localScale.y = num2 / vector.y;
-		transform.localScale = localScale;
-		Vector3 vector2 = transform.renderer.bounds.max - transform.renderer.bounds.min;
-		transform.transform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, 0f - BaseViewScript.deviceHeight + BaseViewScript.padding + 2f * BaseViewScript.buttonSize.y, 0f);
-		transform.parent = base.gameObject.transform;
-		AddButtonScript(transform, GS(LanguageManager.StringKey.BP_SETTINGS_BUTTON), id);
-		return transform;
+		float width = BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels;
+		float height = BaseViewScript.buttonHeightInPixels;
+		Transform buttonTransform = Object.Instantiate(buttonBGPrefab) as Transform;
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.min);
+		Vector3 localScale = buttonTransform.localScale;
+		localScale.x = width / screenSize.x;
+		localScale.y = height / screenSize.y;
+		buttonTransform.localScale = localScale;
+		buttonTransform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, 0f - BaseViewScript.deviceHeight + BaseViewScript.padding + 2f * BaseViewScript.buttonSize.y, 0f);
+		buttonTransform.parent = base.gameObject.transform;
+		AddButtonScript(buttonTransform, GS(LanguageManager.StringKey.BP_SETTINGS_BUTTON), id);
+		return buttonTransform;
 	}
 
 	public Transform PlaceSaveButton(int id)
 	{
-		float num = BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels;
-		float num2 = BaseViewScript.buttonHeightInPixels;
-		Transform transform = Object.Instantiate(buttonBGPrefab) as Transform;
-		Vector3 vector = Camera.main.WorldToScreenPoint(transform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(transform.renderer.bounds.min);
-		Vector3 localScale = transform.localScale;
-		localScale.x = num / vector.x;
-		localScale.y = num2 / vector.y;
-		transform.localScale = localScale;
-		Vector3 vector2 = transform.renderer.bounds.max - transform.renderer.bounds.min;
-		transform.transform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, 0f - BaseViewScript.deviceHeight + 2f * BaseViewScript.padding + 3f * BaseViewScript.buttonSize.y, 0f);
-		transform.parent = base.gameObject.transform;
-		saveButton = AddButtonScript(transform, GS(LanguageManager.StringKey.BP_SAVE_GAME_BUTTON), id);
-		return transform;
+		float width = BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels;
+		float height = BaseViewScript.buttonHeightInPixels;
+		Transform buttonTransform = Object.Instantiate(buttonBGPrefab) as Transform;
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.min);
+		Vector3 localScale = buttonTransform.localScale;
+		localScale.x = width / screenSize.x;
+		localScale.y = height / screenSize.y;
+		buttonTransform.localScale = localScale;
+		buttonTransform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, 0f - BaseViewScript.deviceHeight + 2f * BaseViewScript.padding + 3f * BaseViewScript.buttonSize.y, 0f);
+		buttonTransform.parent = base.gameObject.transform;
+		saveButton = AddButtonScript(buttonTransform, GS(LanguageManager.StringKey.BP_SAVE_GAME_BUTTON), id);
+		return buttonTransform;
 	}
 
 	public virtual void initialiseButtons()
@@ -250,18 +248,18 @@ public class BuilderViewScript : BaseViewScript
 	public ButtonScript AddButton(string buttonTitle, int buttonId)
 	{
 		lastAddedButtonIndex++;
-		Transform transform = Object.Instantiate(buttonBGPrefab) as Transform;
-		Vector3 localScale = transform.localScale;
-		Vector3 vector = Camera.main.WorldToScreenPoint(transform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(transform.renderer.bounds.min);
-		localScale.x = buttonLocalWidthInPixels / vector.x;
-		localScale.y = buttonLocalHeightInPixels / vector.y;
-		transform.localScale = localScale;
-		Vector3 vector2 = transform.renderer.bounds.max - transform.renderer.bounds.min;
-		float x = BaseViewScript.topLeft.x + BaseViewScript.padding + (float)(lastAddedButtonIndex % buttonsPerRow) * paddingBetweenButtons + ((float)(lastAddedButtonIndex % buttonsPerRow) + 0.5f) * vector2.x;
-		float y = initialButtonY - ((float)(lastAddedButtonIndex / buttonsPerRow) + 0.5f) * vector2.y - (float)(lastAddedButtonIndex / buttonsPerRow) * paddingBetweenButtons;
-		transform.position = new Vector3(x, y, 0f);
-		transform.parent = base.transform;
-		return ActivateButton(transform, buttonTitle, buttonId);
+		Transform buttonTransform = Object.Instantiate(buttonBGPrefab) as Transform;
+		Vector3 localScale = buttonTransform.localScale;
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.min);
+		localScale.x = buttonLocalWidthInPixels / screenSize.x;
+		localScale.y = buttonLocalHeightInPixels / screenSize.y;
+		buttonTransform.localScale = localScale;
+		Vector3 size = buttonTransform.renderer.bounds.max - buttonTransform.renderer.bounds.min;
+		float x = BaseViewScript.topLeft.x + BaseViewScript.padding + (float)(lastAddedButtonIndex % buttonsPerRow) * paddingBetweenButtons + ((float)(lastAddedButtonIndex % buttonsPerRow) + 0.5f) * size.x;
+		float y = initialButtonY - ((float)(lastAddedButtonIndex / buttonsPerRow) + 0.5f) * size.y - (float)(lastAddedButtonIndex / buttonsPerRow) * paddingBetweenButtons;
+		buttonTransform.position = new Vector3(x, y, 0f);
+		buttonTransform.parent = base.transform;
+		return ActivateButton(buttonTransform, buttonTitle, buttonId);
 	}
 
 	public virtual ButtonScript ActivateButton(Transform button, string buttonTitle, int buttonId)
@@ -536,11 +534,11 @@ public class BuilderViewScript : BaseViewScript
 		if (!(NotificationManager.Instance == null) && !(NotificationManager.Instance.notifications == null) && NotificationManager.Instance.notifications.Count != 0)
 		{
 			SerializableDictionary<string, object> notificationData = NotificationManager.Instance.notifications[0];
-			bool assets = (bool)notificationData["isAnimated"];
+			bool isAnimated = (bool)notificationData["isAnimated"];
 			bool isUsed = (bool)notificationData["isUsed"];
 			notificationData["isUsed"] = true;
 			currentLine = string.Empty;
-			if (assets && !isUsed)
+			if (isAnimated && !isUsed)
 			{
 				currentFullLine = (string)notificationData["notification"];
 				currentLine = string.Empty;
