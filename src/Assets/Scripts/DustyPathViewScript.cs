@@ -6,7 +6,7 @@ public class DustyPathViewScript : BuilderViewScript {
 	private float widthOfAStepper;
 	private float paddingStepper;
 	private Vector3 stepperSize;
-	private int i = -1;
+	private int lastPlacedStepperId = -1;
 	private int maxNumOfSteppers = 18;
 	
 	private StepperScript curedMeatStepper;
@@ -53,9 +53,9 @@ public class DustyPathViewScript : BuilderViewScript {
 		perksViewButton.isVisible = false;
 		starShipButton.isVisible = false;
 		
-		float centerX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - deviceWidthInPixels / 2;
-		float centerY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + deviceHeightInPixels / 2;
-		notificationRect = new Rect(centerX + paddingInPixels, Screen.height - (centerY - (3 * paddingInPixels + 2 * buttonHeightInPixels)),
+		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - deviceWidthInPixels / 2;
+		float topY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + deviceHeightInPixels / 2;
+		notificationRect = new Rect(leftX + paddingInPixels, Screen.height - (topY - (3 * paddingInPixels + 2 * buttonHeightInPixels)),
 			deviceWidthInPixels - 2 * paddingInPixels, 2 * buttonHeightInPixels);
 
 		float topLeftY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y - deviceHeightInPixels / 2 +
@@ -162,29 +162,29 @@ public class DustyPathViewScript : BuilderViewScript {
 		}
 	}
 	
-	private StepperScript AddStepper(string name, int index)
+	private StepperScript AddStepper(string title, int id)
 	{
-		i++;
-		var button1 = GenerateStepper();
-		float y = - 4 * BaseViewScript.padding - 3.5f * BaseViewScript.buttonSize.y- stepperSize.y * ((i/2 +1 - 0.5f))
-			- (i/2 + 1) * BaseViewScript.padding * 0.2f;
-		button1.position = BaseViewScript.topLeft + new Vector3((1 + i % 2) * BaseViewScript.padding + (i % 2 + 0.5f) * stepperSize.x, y, 0);
+		lastPlacedStepperId++;
+		var stepperTransform = GenerateStepper();
+		float y = - 4 * BaseViewScript.padding - 3.5f * BaseViewScript.buttonSize.y- stepperSize.y * ((lastPlacedStepperId/2 +1 - 0.5f))
+			- (lastPlacedStepperId/2 + 1) * BaseViewScript.padding * 0.2f;
+		stepperTransform.position = BaseViewScript.topLeft + new Vector3((1 + lastPlacedStepperId % 2) * BaseViewScript.padding + (lastPlacedStepperId % 2 + 0.5f) * stepperSize.x, y, 0);
 		
-		return AddStepperScript(button1, name, index);
+		return AddStepperScript(stepperTransform, title, id);
 	}
 	
 	private Transform GenerateStepper()
 	{
-		Transform b = Instantiate(buttonBGPrefab) as Transform;
-		Vector3 size1 = Camera.main.WorldToScreenPoint(b.renderer.bounds.max) - Camera.main.WorldToScreenPoint(b.renderer.bounds.min);
-		var scale1 = b.localScale;
-		scale1.x = widthOfAStepper / size1.x;
-		scale1.y = heightOfAStepper / size1.y;
-		b.localScale = scale1;
-		stepperSize = b.renderer.bounds.max - b.renderer.bounds.min;
+		Transform stepperTransform = Instantiate(buttonBGPrefab) as Transform;
+		Vector3 size = Camera.main.WorldToScreenPoint(stepperTransform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(stepperTransform.renderer.bounds.min);
+		var newScale = stepperTransform.localScale;
+		newScale.x = widthOfAStepper / size.x;
+		newScale.y = heightOfAStepper / size.y;
+		stepperTransform.localScale = newScale;
+		stepperSize = stepperTransform.renderer.bounds.max - stepperTransform.renderer.bounds.min;
 		
-		b.parent = this.gameObject.transform;
-		return b;
+		stepperTransform.parent = this.gameObject.transform;
+		return stepperTransform;
 	}
 	
 	void Update()
@@ -213,114 +213,114 @@ public class DustyPathViewScript : BuilderViewScript {
 			timeElapsedNewNot = Mathf.Min(timeElapsedNewNot, fullTimeNewNot);
 		}
 		curedMeatStepper.isVisible = true;
-		int j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.CURED_MEAT];
-		curedMeatStepper.text = j + " " + GS(LanguageManager.StringKey.DP_CURED_MEAT) + "\n"+ GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 10;
+		int count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.CURED_MEAT];
+		curedMeatStepper.text = count + " " + GS(LanguageManager.StringKey.DP_CURED_MEAT) + "\n"+ GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 10;
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_BONESPEAR))
 		{
 			boneSpearStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BONE_SPEAR];
-			boneSpearStepper.text = j + " " + GS(LanguageManager.StringKey.DP_BONE_SPEAR) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 20;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BONE_SPEAR];
+			boneSpearStepper.text = count + " " + GS(LanguageManager.StringKey.DP_BONE_SPEAR) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 20;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_TORCH))
 		{
 			torchStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.TORCH];
-			torchStepper.text = j + " " + GS(LanguageManager.StringKey.DP_TORCHES) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 10;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.TORCH];
+			torchStepper.text = count + " " + GS(LanguageManager.StringKey.DP_TORCHES) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 10;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_IRON_SWORD))
 		{
 			ironSwordStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.IRON_SWORD];
-			ironSwordStepper.text = j + " " + GS(LanguageManager.StringKey.DP_IRON_SWORD) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 30;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.IRON_SWORD];
+			ironSwordStepper.text = count + " " + GS(LanguageManager.StringKey.DP_IRON_SWORD) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 30;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_STEEL_SWORD))
 		{
 			steelSwordStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.STEEL_SWORD];
-			steelSwordStepper.text = j + " " + GS(LanguageManager.StringKey.DP_STEEL_SWORD) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 50;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.STEEL_SWORD];
+			steelSwordStepper.text = count + " " + GS(LanguageManager.StringKey.DP_STEEL_SWORD) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 50;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_RIFLE))
 		{
 			rifleStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.RIFLE];
-			rifleStepper.text = j + " " + GS(LanguageManager.StringKey.DP_RIFLE) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 50;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.RIFLE];
+			rifleStepper.text = count + " " + GS(LanguageManager.StringKey.DP_RIFLE) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 50;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_BULLET))
 		{
 			bulletStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BULLET];
-			bulletStepper.text = j + " " + GS(LanguageManager.StringKey.DP_BULLET) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BULLET];
+			bulletStepper.text = count + " " + GS(LanguageManager.StringKey.DP_BULLET) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_CARBINE))
 		{
 			carbineStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.CARBINE];
-			carbineStepper.text = j + " " + GS(LanguageManager.StringKey.DP_CARBINE) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 50;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.CARBINE];
+			carbineStepper.text = count + " " + GS(LanguageManager.StringKey.DP_CARBINE) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 50;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_BATTERY))
 		{
 			batteryStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BATTERY];
-			batteryStepper.text = j + " " + GS(LanguageManager.StringKey.DP_BATTERY) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 2;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BATTERY];
+			batteryStepper.text = count + " " + GS(LanguageManager.StringKey.DP_BATTERY) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 2;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_GRANADE))
 		{
 			grenadeStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.GRANADE];
-			grenadeStepper.text = j + " " + GS(LanguageManager.StringKey.DP_GRENADE) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 10;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.GRANADE];
+			grenadeStepper.text = count + " " + GS(LanguageManager.StringKey.DP_GRENADE) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 10;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_BOLAS))
 		{
 			bolasStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BOLAS];
-			bolasStepper.text = j + " " + GS(LanguageManager.StringKey.DP_BOLAS) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 5;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.BOLAS];
+			bolasStepper.text = count + " " + GS(LanguageManager.StringKey.DP_BOLAS) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 5;
 		}
 		
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_KATANA))
 		{
 			katanaStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.KATANA];
-			katanaStepper.text = j + " " + GS(LanguageManager.StringKey.DP_KATANA) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 10;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.KATANA];
+			katanaStepper.text = count + " " + GS(LanguageManager.StringKey.DP_KATANA) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 10;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_JEWEL))
 		{
 			jewelryStepper.isVisible = true;
-			j = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.JEWEL];
-			jewelryStepper.text = j + " " + GS(LanguageManager.StringKey.DP_JEWEL) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 10;
+			count = DustyPathManager.Instance.suppliesDustyPath[SupplyManager.SUPPLY.JEWEL];
+			jewelryStepper.text = count + " " + GS(LanguageManager.StringKey.DP_JEWEL) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 10;
 		}
 		if (EventManager.Instance.IsEventDone(EventManager.DREVENT.FIRST_CANNON))
 		{
 			cannonStepper.isVisible = true;
-			j = DustyPathManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.CANNON);
-			cannonStepper.text = j + " " + GS(LanguageManager.StringKey.DP_CANNON) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 200;
+			count = DustyPathManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.CANNON);
+			cannonStepper.text = count + " " + GS(LanguageManager.StringKey.DP_CANNON) + "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 200;
 			
 			cannonBallStepper.isVisible = true;
-			j = DustyPathManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.CANNON_BALL);
-			cannonBallStepper.text = j + " " + GS(LanguageManager.StringKey.DP_CANNON_BALL)+ "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + j * 5;
+			count = DustyPathManager.Instance.GetSupplyCount(SupplyManager.SUPPLY.CANNON_BALL);
+			cannonBallStepper.text = count + " " + GS(LanguageManager.StringKey.DP_CANNON_BALL)+ "\n" + GS(LanguageManager.StringKey.DP_WEIGHT_SHORT) + " " + count * 5;
 		}
 	}
 	
 	private void PlaceEmbarkProgressButton()
 	{
-		Transform b = PlaceButton();
-		embarkScript = AddProgressButtonScript(b, GS(LanguageManager.StringKey.DP_EMBARK_BUTTON), 2);
-		b.transform.position = BaseViewScript.topLeft +  new Vector3(BaseViewScript.padding+ 0.5f * BaseViewScript.buttonSize.x, 
+		Transform buttonTransform = PlaceButton();
+		embarkScript = AddProgressButtonScript(buttonTransform, GS(LanguageManager.StringKey.DP_EMBARK_BUTTON), 2);
+		buttonTransform.transform.position = BaseViewScript.topLeft +  new Vector3(BaseViewScript.padding+ 0.5f * BaseViewScript.buttonSize.x, 
 			-2 * BaseViewScript.padding - 1.5f * BaseViewScript.buttonSize.y, 0f);
 	}
 
 	private void PlaceViewPerksButton()
 	{
-		Transform b = PlaceButton();
-		perksViewButton = AddButtonScript(b, GS(LanguageManager.StringKey.DP_PERKS_BUTTON), 3);
-		b.transform.position = BaseViewScript.topLeft +  new Vector3(2 * BaseViewScript.padding + 1.5f * BaseViewScript.buttonSize.x, 
+		Transform buttonTransform = PlaceButton();
+		perksViewButton = AddButtonScript(buttonTransform, GS(LanguageManager.StringKey.DP_PERKS_BUTTON), 3);
+		buttonTransform.transform.position = BaseViewScript.topLeft +  new Vector3(2 * BaseViewScript.padding + 1.5f * BaseViewScript.buttonSize.x, 
 			-2 * BaseViewScript.padding - 1.5f * BaseViewScript.buttonSize.y, 0f);
 	}
 
 	private void PlaceStarShipButton()
 	{
-		Transform b = PlaceButton();
-		starShipButton = AddButtonScript(b, GS(LanguageManager.StringKey.DP_STARSHIP_BUTTON), 4);
-		b.transform.position = BaseViewScript.topLeft +  new Vector3(2 * BaseViewScript.padding + 1.5f * BaseViewScript.buttonSize.x, 
+		Transform buttonTransform = PlaceButton();
+		starShipButton = AddButtonScript(buttonTransform, GS(LanguageManager.StringKey.DP_STARSHIP_BUTTON), 4);
+		buttonTransform.transform.position = BaseViewScript.topLeft +  new Vector3(2 * BaseViewScript.padding + 1.5f * BaseViewScript.buttonSize.x, 
 			-3 * BaseViewScript.padding - 2.5f * BaseViewScript.buttonSize.y, 0f);
 	}
 	

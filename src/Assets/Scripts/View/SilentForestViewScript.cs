@@ -47,13 +47,13 @@ public class SilentForestViewScript : BaseViewScript
 		PlaceTrapProgressButton();
 		
 		// For some Styles
-		float topLeftFrom0 = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + deviceHeightInPixels / 2;
-		float topRightFrom0 = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x;
+		float screenTop = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + deviceHeightInPixels / 2;
+		float centerX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x;
 		
 		// Calculations for GUILabel info
-		mainInfoRect = new Rect(topRightFrom0 + paddingInPixels, Screen.height - ((topLeftFrom0 - ((2.5f) * paddingInPixels + buttonHeightInPixels))), deviceWidthInPixels / 2 - 2 * paddingInPixels, 2 * buttonHeightInPixels + 0 * buttonHeightInPixels - paddingInPixels);
-		subInfoRect = new Rect(topRightFrom0 - deviceWidthInPixels / 2 + paddingInPixels, Screen.height - ((topLeftFrom0 - ((2.5f) * paddingInPixels + buttonHeightInPixels * 3))), deviceWidthInPixels - 2 * paddingInPixels, buttonHeightInPixels + 0 * buttonHeightInPixels);
-		idleNotificationRect = new Rect(topRightFrom0 - deviceWidthInPixels / 2 + paddingInPixels, Screen.height - ((topLeftFrom0 - ((4.0f) * paddingInPixels + buttonHeightInPixels * 8))), deviceWidthInPixels - 2 * paddingInPixels, 2 * buttonHeightInPixels + 0 * buttonHeightInPixels);
+		mainInfoRect = new Rect(centerX + paddingInPixels, Screen.height - ((screenTop - ((2.5f) * paddingInPixels + buttonHeightInPixels))), deviceWidthInPixels / 2 - 2 * paddingInPixels, 2 * buttonHeightInPixels + 0 * buttonHeightInPixels - paddingInPixels);
+		subInfoRect = new Rect(centerX - deviceWidthInPixels / 2 + paddingInPixels, Screen.height - ((screenTop - ((2.5f) * paddingInPixels + buttonHeightInPixels * 3))), deviceWidthInPixels - 2 * paddingInPixels, buttonHeightInPixels + 0 * buttonHeightInPixels);
+		idleNotificationRect = new Rect(centerX - deviceWidthInPixels / 2 + paddingInPixels, Screen.height - ((screenTop - ((4.0f) * paddingInPixels + buttonHeightInPixels * 8))), deviceWidthInPixels - 2 * paddingInPixels, 2 * buttonHeightInPixels + 0 * buttonHeightInPixels);
 		
 		// Calculations for StepperScript
 		
@@ -186,12 +186,12 @@ public class SilentForestViewScript : BaseViewScript
 		if(EventManager.Instance.IsEventDone(EventManager.DREVENT.LODGE_BUILT))
 		{
 			hunterScript.isVisible = true;
-			int value = WorkForceManager.Instance.workforce[WorkForceManager.WORKER.HUNTER];
-			hunterScript.text = value + " " + GS(LanguageManager.StringKey.SWP_HUNTERS) + "\n" + value + " " + GS(LanguageManager.StringKey.SWP_FUR) + ", " + value + " " + GS(LanguageManager.StringKey.SWP_MEAT);
+			int hunterCount = WorkForceManager.Instance.workforce[WorkForceManager.WORKER.HUNTER];
+			hunterScript.text = hunterCount + " " + GS(LanguageManager.StringKey.SWP_HUNTERS) + "\n" + hunterCount + " " + GS(LanguageManager.StringKey.SWP_FUR) + ", " + hunterCount + " " + GS(LanguageManager.StringKey.SWP_MEAT);
 
 			trapperScript.isVisible = true;
-			int value1 = WorkForceManager.Instance.workforce[WorkForceManager.WORKER.TRAPPER];
-			trapperScript.text = value1 + " " + GS(LanguageManager.StringKey.SWP_TRAPPERS) + "\n" + value1 + " " + GS(LanguageManager.StringKey.SWP_BAIT);
+			int trapperCount = WorkForceManager.Instance.workforce[WorkForceManager.WORKER.TRAPPER];
+			trapperScript.text = trapperCount + " " + GS(LanguageManager.StringKey.SWP_TRAPPERS) + "\n" + trapperCount + " " + GS(LanguageManager.StringKey.SWP_BAIT);
 		}
 		
 
@@ -408,48 +408,48 @@ public class SilentForestViewScript : BaseViewScript
 						EventManager.Instance.SetFirstWoodReturn();
 					}
 					
-					SerializableDictionary<string, object> dict = NotificationManager.Instance.UnloadSilentForestNotification();
-					if(dict != null)
+					SerializableDictionary<string, object> notificationData = NotificationManager.Instance.UnloadSilentForestNotification();
+					if(notificationData != null)
 					{
-						ShowCartNotification(dict["notification"] as string);
+						ShowCartNotification(notificationData["notification"] as string);
 					}
 					
-					SerializableDictionary<SupplyManager.SUPPLY, int> dict1 = new SerializableDictionary<SupplyManager.SUPPLY, int>();
+					SerializableDictionary<SupplyManager.SUPPLY, int> woodToAdd = new SerializableDictionary<SupplyManager.SUPPLY, int>();
 					
 					if(NotificationManager.Instance.silentForestNotifications.Count > 0)
 					{
 						SilentForestManager.Instance.fullTimeCart = 2f;
-						dict1[SupplyManager.SUPPLY.WOOD] = 3;
+						woodToAdd[SupplyManager.SUPPLY.WOOD] = 3;
 					}
 					else
 					{
 						SilentForestManager.Instance.fullTimeCart = 15f;
 						if(EventManager.Instance.IsEventDone(EventManager.DREVENT.CART_BUILT))
 						{
-							dict1[SupplyManager.SUPPLY.WOOD] = 18;
+							woodToAdd[SupplyManager.SUPPLY.WOOD] = 18;
 							if(WorkForceManager.Instance.IsPowerWorkers())
 							{
-								dict1[SupplyManager.SUPPLY.WOOD] = 36;
+								woodToAdd[SupplyManager.SUPPLY.WOOD] = 36;
 							}
 							else
 							{
-								dict1[SupplyManager.SUPPLY.WOOD] = 18;
+								woodToAdd[SupplyManager.SUPPLY.WOOD] = 18;
 							}
 						}
 						else
 						{
-							dict1[SupplyManager.SUPPLY.WOOD] = 10;
+							woodToAdd[SupplyManager.SUPPLY.WOOD] = 10;
 							if(WorkForceManager.Instance.IsPowerWorkers())
 							{
-								dict1[SupplyManager.SUPPLY.WOOD] = 20;
+								woodToAdd[SupplyManager.SUPPLY.WOOD] = 20;
 							}
 							else
 							{
-								dict1[SupplyManager.SUPPLY.WOOD] = 10;
+								woodToAdd[SupplyManager.SUPPLY.WOOD] = 10;
 							}
 						} 
 					}
-					SupplyManager.Instance.AddToStock(dict1, true);
+					SupplyManager.Instance.AddToStock(woodToAdd, true);
 					
 				}
 				break;
