@@ -439,24 +439,24 @@ public class MainViewScript : BaseViewScript {
 			mercantButton.text = GS(LanguageManager.StringKey.MP_MERCHANT);
 		}
 		
-		int totalWorkforce = WorkForceManager.Instance.workforce[WorkForceManager.WORKER.HUT];		
+		int hutCount = WorkForceManager.Instance.workforce[WorkForceManager.WORKER.HUT];		
 		if (GameManagerScript.Instance.buttonTitleSilentForestNew)
 		{
 			silentForestButton.text = GS(LanguageManager.StringKey.MP_NEW_WORKERS);
 		}
-		else if (totalWorkforce == 0)
+		else if (hutCount == 0)
 		{
 			silentForestButton.text = GS(LanguageManager.StringKey.MP_SILENT_WOOD);
 		}
-		else if (totalWorkforce == 1)
+		else if (hutCount == 1)
 		{
 			silentForestButton.text = GS(LanguageManager.StringKey.MP_LONELY_HUT);
 		}
-		else if (totalWorkforce < 6)
+		else if (hutCount < 6)
 		{
 			silentForestButton.text = GS(LanguageManager.StringKey.MP_SMALL_VILLAGE);
 		}
-		else if (totalWorkforce < 12)
+		else if (hutCount < 12)
 		{
 			silentForestButton.text = GS(LanguageManager.StringKey.MP_LARGE_VILLAGE);
 		}
@@ -570,7 +570,7 @@ public class MainViewScript : BaseViewScript {
 		currentFullLine = (string)messageDict["notification"];
 		bool isAnimated = (bool)messageDict["isAnimated"];
 		bool isUsed = (bool)messageDict["isUsed"];
-		messageDict["isUsed"] = (bool)true;
+		messageDict["isUsed"] = true;
 		
 		if (isAnimated && (!isUsed))
 		{

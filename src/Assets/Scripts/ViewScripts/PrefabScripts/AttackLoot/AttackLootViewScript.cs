@@ -268,14 +268,14 @@ public class AttackLootViewScript : BaseViewScript {
 
 	private List<Dictionary<string,object>> StringListFromDictionary(Dictionary<SupplyManager.SUPPLY,int> allSupply)
 	{
-		List<Dictionary<string,object>> allString = new List<Dictionary<string,object>>();
+		List<Dictionary<string,object>> items = new List<Dictionary<string,object>>();
 
 		foreach(KeyValuePair<SupplyManager.SUPPLY,int> supplyValue in allSupply)
 		{
-			allString.Add(new Dictionary<string, object>{{"text", SupplyManager.Instance.nameDictionary[supplyValue.Key]+" "+supplyValue.Value},{"supply",supplyValue.Key}});
+			items.Add(new Dictionary<string, object>{{"text", SupplyManager.Instance.nameDictionary[supplyValue.Key]+" "+supplyValue.Value},{"supply",supplyValue.Key}});
 		}
 
-		return allString;
+		return items;
 	}
 
 	private void ReloadLists(int index)
@@ -322,12 +322,12 @@ public class AttackLootViewScript : BaseViewScript {
 		
 		Transform newButton = Instantiate(buttonBGPrefab) as Transform;
 		
-		Vector3 value = Camera.main.WorldToScreenPoint(newButton.renderer.bounds.max)-Camera.main.WorldToScreenPoint(newButton.renderer.bounds.min);
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(newButton.renderer.bounds.max)-Camera.main.WorldToScreenPoint(newButton.renderer.bounds.min);
 		
 		Vector3 scaleValue = newButton.localScale;
 		
-		scaleValue.x = buttonWidth/value.x;
-		scaleValue.y = buttonHeight/value.y;
+		scaleValue.x = buttonWidth/screenSize.x;
+		scaleValue.y = buttonHeight/screenSize.y;
 		
 		newButton.localScale = scaleValue;
 		
@@ -337,9 +337,9 @@ public class AttackLootViewScript : BaseViewScript {
 		
 		newButton.gameObject.GetComponent<SpriteRenderer>().color = HexToColor("31748f");
 
-		Vector3 price = topLeft+new Vector3((1+position/3)*padding+(position+0.5f)*(buttonSize.x/3f),-(1.5f*buttonSize.y+padding),0f);
+		Vector3 buttonPosition = topLeft+new Vector3((1+position/3)*padding+(position+0.5f)*(buttonSize.x/3f),-(1.5f*buttonSize.y+padding),0f);
 		
-		newButton.position = price;
+		newButton.position = buttonPosition;
 
 		return buttonScript;
 	}
@@ -395,7 +395,7 @@ public class AttackLootViewScript : BaseViewScript {
 
 		Vector3 position = topLeft+new Vector3(padding+0.5f*buttonSize.x,-(deviceHeight-1.5f*buttonSize.y),0f);
 		
-		ButtonScript buttonScript = AddButtonScript(newButton, GS(LanguageManager.StringKey.ALP_CONTINUE), 6);
+		AddButtonScript(newButton, GS(LanguageManager.StringKey.ALP_CONTINUE), 6);
 		
 		newButton.position = position;
 		
@@ -422,12 +422,12 @@ public class AttackLootViewScript : BaseViewScript {
 		
 		Transform newButton = Instantiate(buttonBGPrefab) as Transform;
 		
-		Vector3 value = Camera.main.WorldToScreenPoint(newButton.renderer.bounds.max)-Camera.main.WorldToScreenPoint(newButton.renderer.bounds.min);
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(newButton.renderer.bounds.max)-Camera.main.WorldToScreenPoint(newButton.renderer.bounds.min);
 		
 		Vector3 scaleValue = newButton.localScale;
 		
-		scaleValue.x = buttonWidth/value.x;
-		scaleValue.y = buttonHeight/value.y;
+		scaleValue.x = buttonWidth/screenSize.x;
+		scaleValue.y = buttonHeight/screenSize.y;
 		
 		newButton.localScale = scaleValue;
 		
