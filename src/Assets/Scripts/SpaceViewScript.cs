@@ -24,7 +24,7 @@ public class SpaceViewScript : BaseViewScript
 	private float shootTime = 2.0f;
 	private Vector2 velocity = new Vector2(0.0f, 0.0f);
 	
-	private bool moveLeft;
+	private bool moveRight;
 	private float width;
 	private float height;
 	
@@ -41,7 +41,7 @@ public class SpaceViewScript : BaseViewScript
 	
 	private SpaceShipScript spaceshipScript;
 	
-	private Rect scoreRect;
+	private Rect statusRect;
 	
 	private bool isGameLost;
 	
@@ -68,9 +68,9 @@ public class SpaceViewScript : BaseViewScript
 		
 		StartCoroutine( SetConversation() );
 		
-		float l = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - deviceWidthInPixels / 2.0f;
-		scoreRect = RectOfSprite(wButton);
-		scoreRect.x = l + paddingInPixels;
+		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - deviceWidthInPixels / 2.0f;
+		statusRect = RectOfSprite(wButton);
+		statusRect.x = leftX + paddingInPixels;
 		
 		spaceshipScript = spaceShip.GetComponent<SpaceShipScript>();
 	}
@@ -128,9 +128,9 @@ public class SpaceViewScript : BaseViewScript
 			
 			if(timeLeftToShoot <= 0.0f)
 			{
-				Transform obj = Instantiate(meterorPrefab) as Transform;
-				obj.position = new Vector3(Random.Range(minX, maxX), meterorY, 0.0f);
-				obj.parent = transform;
+				Transform meteor = Instantiate(meterorPrefab) as Transform;
+				meteor.position = new Vector3(Random.Range(minX, maxX), meterorY, 0.0f);
+				meteor.parent = transform;
 				timeLeftToShoot = shootTime;
 				shootTime = Mathf.Max(shootTime * 0.8f, 0.2f);
 			}
@@ -166,12 +166,12 @@ public class SpaceViewScript : BaseViewScript
 		
 		if(num == 1)
 		{
-		   	moveLeft = true;
+		   	moveRight = true;
 			velocity = new Vector2(Mathf.Min(0.275f * spaceshipScript.thrusters, 2.2f), 0.0f);
 		}
 		else
 		{
-			moveLeft = false;
+			moveRight = false;
 		    velocity = new Vector2(-1.0f * Mathf.Min(0.275f * spaceshipScript.thrusters, 2.2f), 0.0f);
 		}
 	}
@@ -331,7 +331,7 @@ public class SpaceViewScript : BaseViewScript
 		{
 			style.normal.textColor = Color.red;
 		}
-		GUI.Label(scoreRect, 
+		GUI.Label(statusRect, 
 			GS(LanguageManager.StringKey.SVP_THRUSTERS) + " " + spaceshipScript.thrusters + 
 			"\n" + GS(LanguageManager.StringKey.SVP_HULL_HP) + " " + spaceshipScript.hullHP, style);
 	}

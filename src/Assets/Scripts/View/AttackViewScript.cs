@@ -57,20 +57,20 @@ public class AttackViewScript : AlertViewScript {
 		title = attackObject.title;
 		subtitle = attackObject.subtitle;
 		
-		float centerX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - deviceWidthInPixels/2;
-		float centerY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + deviceHeightInPixels/2;
-		titleRect = new Rect(centerX + 2*paddingInPixels,Screen.height - (centerY-paddingInPixels),deviceWidthInPixels - 4*paddingInPixels,1*buttonHeightInPixels);
-		subTitleRect = new Rect(centerX + 2*paddingInPixels,Screen.height - (centerY-(2*paddingInPixels + buttonHeightInPixels)),deviceWidthInPixels - 4*paddingInPixels,1*buttonHeightInPixels);	
+		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - deviceWidthInPixels/2;
+		float topY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + deviceHeightInPixels/2;
+		titleRect = new Rect(leftX + 2*paddingInPixels,Screen.height - (topY-paddingInPixels),deviceWidthInPixels - 4*paddingInPixels,1*buttonHeightInPixels);
+		subTitleRect = new Rect(leftX + 2*paddingInPixels,Screen.height - (topY-(2*paddingInPixels + buttonHeightInPixels)),deviceWidthInPixels - 4*paddingInPixels,1*buttonHeightInPixels);	
 		
 		
-		attackImpactOnHerorRect = new Rect(centerX + 2*paddingInPixels, Screen.height - (centerY-(3*paddingInPixels + 2*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
-		attackImpactOnEnemyRect = new Rect(centerX + deviceWidthInPixels/2, Screen.height - (centerY-(3*paddingInPixels + 2*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
+		attackImpactOnHerorRect = new Rect(leftX + 2*paddingInPixels, Screen.height - (topY-(3*paddingInPixels + 2*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
+		attackImpactOnEnemyRect = new Rect(leftX + deviceWidthInPixels/2, Screen.height - (topY-(3*paddingInPixels + 2*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
 		
-		heroHealthScoreRect = new Rect(centerX + 2*paddingInPixels, Screen.height - (centerY-(3*paddingInPixels + 2.5f*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
-		enemyHealthScoreRect = new Rect(centerX + deviceWidthInPixels/2, Screen.height - (centerY-(3*paddingInPixels + 2.5f*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);		
+		heroHealthScoreRect = new Rect(leftX + 2*paddingInPixels, Screen.height - (topY-(3*paddingInPixels + 2.5f*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
+		enemyHealthScoreRect = new Rect(leftX + deviceWidthInPixels/2, Screen.height - (topY-(3*paddingInPixels + 2.5f*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);		
 		
-		heroNameRect = new Rect(centerX + 2*paddingInPixels, Screen.height - (centerY-(3*paddingInPixels + 3*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
-		enemyNameRect = new Rect(centerX + deviceWidthInPixels/2, Screen.height - (centerY-(3*paddingInPixels + 3*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
+		heroNameRect = new Rect(leftX + 2*paddingInPixels, Screen.height - (topY-(3*paddingInPixels + 3*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
+		enemyNameRect = new Rect(leftX + deviceWidthInPixels/2, Screen.height - (topY-(3*paddingInPixels + 3*buttonHeightInPixels)), (deviceWidthInPixels-4*paddingInPixels)/2,1*buttonHeightInPixels/2);
 	
 		enemyHealth = attackObject.enemyHP;
 		enemyHealthMax = attackObject.enemyHP;
@@ -100,7 +100,7 @@ public class AttackViewScript : AlertViewScript {
 	void Update() {
 		if(state == ATTACK_STATE.ATTACK)
 		{
-			isEnemyStunned = Mathf.Max(0,isEnemyStunned - Time.deltaTime);
+			enemyStunTimeLeft = Mathf.Max(0,enemyStunTimeLeft - Time.deltaTime);
 			foreach (AttackProgressiveObject obj in attackObject.hero.ProgressiveObjects()) {
 				obj.Update(Time.deltaTime);
 			}
@@ -185,7 +185,7 @@ public class AttackViewScript : AlertViewScript {
 			if (isEnemyDead || isHeroDead) {
 				break;	
 			}
-			if (isEnemyStunned == 0) {
+			if (enemyStunTimeLeft == 0) {
 				int attackProb = UnityEngine.Random.Range(0,10);
 				int requiredProb = EventManager.Instance.IsEventDone(EventManager.DREVENT.EVEASION_PERK_EARNED)?8:9;
 				showCounterHero = MAX_COUNT;
@@ -205,7 +205,7 @@ public class AttackViewScript : AlertViewScript {
 	}	
 		
 
-	float isEnemyStunned;
+	float enemyStunTimeLeft;
 	
 	void OnGUI() {
 		if (title != null) {
@@ -296,7 +296,7 @@ public class AttackViewScript : AlertViewScript {
 					if (attackProb < requiredProb) {
 						if (obj.isStunner) {
 							if (isEnemyStunnable) {
-								isEnemyStunned = obj.damage;	
+								enemyStunTimeLeft = obj.damage;	
 							}
 						} else {
 							enemyHealth -= obj.damage;
@@ -316,7 +316,7 @@ public class AttackViewScript : AlertViewScript {
 						attackImpactOnEnemy = GS(LanguageManager.StringKey.AP_MISSED);
 					}
 				} else if (obj.isHealth) {
-					attackObject.hero.currentHealth = Mathf.Min(attackObject.hero.maxHealth,attackObject.hero.currentHealth+(int)obj.damage);
+					attackObject.hero.currentHealth = Mathf.Min(attackObject.hero.maxHealth,attackObject.hero.currentHealth+obj.damage);
 					showCounterHero = MAX_COUNT;
 					attackImpactOnHero = SupplyManager.PlusString() + obj.damage;
 				}

@@ -6,7 +6,7 @@ public class GameOverScript : BaseViewScript {
 	
 
 	Rect notificationRect;
-	string highestTime;
+	string completionMessage;
 
 	int score = 10000;
 	string leaderBoardId = string.Empty;
@@ -29,15 +29,15 @@ public class GameOverScript : BaseViewScript {
 
 		score = (int)(GameManagerScript.Instance.totalTime/60);
 
-		highestTime = GS(LanguageManager.StringKey.GOP_COMPLETION_TIME)+  "\n"+(int)(GameManagerScript.Instance.totalTime/60)+   " "+ GS(LanguageManager.StringKey.GOP_MINUTES);
+		completionMessage = GS(LanguageManager.StringKey.GOP_COMPLETION_TIME)+  "\n"+(int)(GameManagerScript.Instance.totalTime/60)+   " "+ GS(LanguageManager.StringKey.GOP_MINUTES);
 
 		if(WorkForceManager.Instance.TotalHutCount ()==0)
 		{
-			highestTime += "\n"+ GS(LanguageManager.StringKey.GOP_NO_HUTS_MODE);
+			completionMessage += "\n"+ GS(LanguageManager.StringKey.GOP_NO_HUTS_MODE);
 		}
 		else
 		{
-			highestTime += "\n\n"+ GS(LanguageManager.StringKey.GOP_NOW_TRY_AGAIN);
+			completionMessage += "\n\n"+ GS(LanguageManager.StringKey.GOP_NOW_TRY_AGAIN);
 		}
 
 		StartCoroutine (SetButtonsUp ());
@@ -118,35 +118,35 @@ public class GameOverScript : BaseViewScript {
 
 	void PlaceLeaderBoardButton()
 	{
-		Transform pauseButton = PlaceButton ();
-		AddButtonScript (pauseButton, GS(LanguageManager.StringKey.GOP_LEADERBOARD),1);
-		pauseButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 +0.5f*buttonSize.y, 0);
+		Transform leaderBoardButton = PlaceButton ();
+		AddButtonScript (leaderBoardButton, GS(LanguageManager.StringKey.GOP_LEADERBOARD),1);
+		leaderBoardButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 +0.5f*buttonSize.y, 0);
 	}
 
 	void PlaceRestartButton()
 	{
-		Transform pauseButton = PlaceButton ();
-		AddButtonScript (pauseButton, GS(LanguageManager.StringKey.GOP_RESTART),2);
-		pauseButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 - padding-0.5f*buttonSize.y, 0);
+		Transform restartButton = PlaceButton ();
+		AddButtonScript (restartButton, GS(LanguageManager.StringKey.GOP_RESTART),2);
+		restartButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 - padding-0.5f*buttonSize.y, 0);
 	}
 
 	void PlaceRateButton()
 	{
-		Transform pauseButton = PlaceButton ();
-		AddButtonScript (pauseButton, GS(LanguageManager.StringKey.GOP_THANK_YOU),3);
-		pauseButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 -2*padding  -1.5f*buttonSize.y, 0);
+		Transform rateButton = PlaceButton ();
+		AddButtonScript (rateButton, GS(LanguageManager.StringKey.GOP_THANK_YOU),3);
+		rateButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 -2*padding  -1.5f*buttonSize.y, 0);
 	}
 
 	void PlaceFreeGameButton()
 	{
-		Transform pauseButton = PlaceButton ();
-		AddButtonScript (pauseButton, GS(LanguageManager.StringKey.GOP_FREE_GAME),4);
-		pauseButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 -3*padding  -2.5f*buttonSize.y, 0);
+		Transform freeGameButton = PlaceButton ();
+		AddButtonScript (freeGameButton, GS(LanguageManager.StringKey.GOP_FREE_GAME),4);
+		freeGameButton.transform.position = topLeft + new Vector3 (deviceWidth/2 , -deviceHeight/2 -3*padding  -2.5f*buttonSize.y, 0);
 	}
 
 	void OnGUI()
 	{
-		GUI.Label (notificationRect, highestTime, style);
+		GUI.Label (notificationRect, completionMessage, style);
 	}
 
 	override public void ReactToButtonTap(int num)
@@ -168,7 +168,7 @@ public class GameOverScript : BaseViewScript {
 			}
 			else
 			{
-				initialiseGPGScrap();
+				initialiseGooglePlayGames();
 			}
 
 			break;
@@ -196,7 +196,7 @@ public class GameOverScript : BaseViewScript {
 	}
 
 
-	private void initialiseGPGScrap()
+	private void initialiseGooglePlayGames()
 	{
 		GooglePlayGames.PlayGamesPlatform.DebugLogEnabled = true;
 		// Activate the Google Play Games platform
