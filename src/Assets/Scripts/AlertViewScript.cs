@@ -27,12 +27,12 @@ public class AlertViewScript : BaseViewScript {
 		style.normal.textColor = Color.black;
 		style.alignment = TextAnchor.MiddleCenter;
 		
-		float xMarginFromCenter = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels/2f;
-		float yMarginFromTop = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + BaseViewScript.deviceHeightInPixels/2f;
+		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels/2f;
+		float topY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + BaseViewScript.deviceHeightInPixels/2f;
 
-		this.titleRect = new Rect(xMarginFromCenter + 2 * BaseViewScript.paddingInPixels, Screen.height - (yMarginFromTop - (2 * BaseViewScript.paddingInPixels + BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 4 * BaseViewScript.paddingInPixels, 1 * BaseViewScript.buttonHeightInPixels);
-		this.subTitleRect = new Rect(xMarginFromCenter + 2 * BaseViewScript.paddingInPixels, Screen.height - (yMarginFromTop - (3 * BaseViewScript.paddingInPixels + 2 * BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 4 * BaseViewScript.paddingInPixels, 1 * BaseViewScript.buttonHeightInPixels);
-		this.notRect = new Rect(xMarginFromCenter + 2 * BaseViewScript.paddingInPixels, Screen.height - (yMarginFromTop - (3.5f * BaseViewScript.paddingInPixels + 3 * BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 4 * BaseViewScript.paddingInPixels, 0.5f * BaseViewScript.buttonHeightInPixels);
+		this.titleRect = new Rect(leftX + 2 * BaseViewScript.paddingInPixels, Screen.height - (topY - (2 * BaseViewScript.paddingInPixels + BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 4 * BaseViewScript.paddingInPixels, 1 * BaseViewScript.buttonHeightInPixels);
+		this.subTitleRect = new Rect(leftX + 2 * BaseViewScript.paddingInPixels, Screen.height - (topY - (3 * BaseViewScript.paddingInPixels + 2 * BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 4 * BaseViewScript.paddingInPixels, 1 * BaseViewScript.buttonHeightInPixels);
+		this.notRect = new Rect(leftX + 2 * BaseViewScript.paddingInPixels, Screen.height - (topY - (3.5f * BaseViewScript.paddingInPixels + 3 * BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 4 * BaseViewScript.paddingInPixels, 0.5f * BaseViewScript.buttonHeightInPixels);
 		
 		LoadDetails();
 	}
@@ -43,15 +43,15 @@ public class AlertViewScript : BaseViewScript {
 		float height = BaseViewScript.buttonHeightInPixels;
 		
 		Transform button = Instantiate(buttonBGPrefab) as Transform;
-		Vector3 vector = Camera.main.WorldToScreenPoint (button.renderer.bounds.max) - Camera.main.WorldToScreenPoint (button.renderer.bounds.min);
+		Vector3 screenSize = Camera.main.WorldToScreenPoint (button.renderer.bounds.max) - Camera.main.WorldToScreenPoint (button.renderer.bounds.min);
 		
 		Vector3 scale = button.localScale;
-		scale.x = width / vector.x;
-		scale.y = height / vector.y;
+		scale.x = width / screenSize.x;
+		scale.y = height / screenSize.y;
 		button.localScale = scale;
 
-		Vector3 temp2 = new Vector3(deviceWidth/2f, -((4 + i) * padding) - (i + 4.5f) * (button.renderer.bounds.max-button.renderer.bounds.min).y, 0f);
-		button.transform.position = topLeft + temp2;
+		Vector3 offset = new Vector3(deviceWidth/2f, -((4 + i) * padding) - (i + 4.5f) * (button.renderer.bounds.max-button.renderer.bounds.min).y, 0f);
+		button.transform.position = topLeft + offset;
 		button.parent = this.gameObject.transform;
 		
 		AddButtonScript(button, buttonLabels[i], i);

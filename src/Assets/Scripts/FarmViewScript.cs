@@ -28,7 +28,7 @@ public class FarmViewScript : BuilderViewScript {
 	
 	private void Update()
 	{
-		for(int i = 0 ; i < 20 ; i ++)
+		for(int i = 0 ; i < buttonArray.Length ; i ++)
 		{
 			buttonArray[i].plotDict = FarmMananger.Instance.mapDictionary[i];
 		}
@@ -88,49 +88,49 @@ public class FarmViewScript : BuilderViewScript {
 		{
 			float yStart = topLeft.y - 2 * buttonSize.y - 3 * padding;  
 			
-			float zj;
-			zj = yStart;
-			float f = 0;
-			while (zj > yStart - numberOfFarmRows * farmLocalHeight){
-				Transform fe = Instantiate(FarmMananger.Instance.vFencePrefab) as Transform;
-				fe.localScale = new Vector3(1f, 0.3f, 1f);
-				Vector3 size = fe.gameObject.renderer.bounds.max - fe.gameObject.renderer.bounds.min;
-				zj -= f > 0 ? size.y * 1.2f : 0;
-				f++;
-				fe.position = new Vector3(topLeft.x + padding + i * farmLocalWidth, zj,0);
-				fe.parent = transform;
+			float fenceY;
+			fenceY = yStart;
+			float fencesPlaced = 0;
+			while (fenceY > yStart - numberOfFarmRows * farmLocalHeight){
+				Transform fence = Instantiate(FarmMananger.Instance.vFencePrefab) as Transform;
+				fence.localScale = new Vector3(1f, 0.3f, 1f);
+				Vector3 size = fence.gameObject.renderer.bounds.max - fence.gameObject.renderer.bounds.min;
+				fenceY -= fencesPlaced > 0 ? size.y * 1.2f : 0;
+				fencesPlaced++;
+				fence.position = new Vector3(topLeft.x + padding + i * farmLocalWidth, fenceY,0);
+				fence.parent = transform;
 			}
 		}
 		for (int j = 0; j < numberOfFarmRows + 1; j++)
 		{
 			float xStart = topLeft.x + padding;
 			
-			float xj;
-			xj = xStart;
-			float f = 0;
-			while (xj < xStart + numberOfColums * farmLocalWidth) 
+			float fenceX;
+			fenceX = xStart;
+			float fencesPlaced = 0;
+			while (fenceX < xStart + numberOfColums * farmLocalWidth) 
 			{
-				Transform fe = Instantiate(FarmMananger.Instance.hFencePrefab) as Transform;
-				fe.localScale = new Vector3(0.3f, 1f, 1f);
-				Vector3 size = fe.gameObject.renderer.bounds.max - fe.gameObject.renderer.bounds.min;
-				xj += f > 0 ? size.x * 1.2f : 0;
-				f++;
-				fe.position = new Vector3(xj, topLeft.y - 2 * buttonSize.y - 3 * padding - j * farmLocalHeight, 0);
-				fe.parent = transform;
-				if (xj + size.x / 2 > xStart + numberOfColums * farmLocalWidth)
+				Transform fence = Instantiate(FarmMananger.Instance.hFencePrefab) as Transform;
+				fence.localScale = new Vector3(0.3f, 1f, 1f);
+				Vector3 size = fence.gameObject.renderer.bounds.max - fence.gameObject.renderer.bounds.min;
+				fenceX += fencesPlaced > 0 ? size.x * 1.2f : 0;
+				fencesPlaced++;
+				fence.position = new Vector3(fenceX, topLeft.y - 2 * buttonSize.y - 3 * padding - j * farmLocalHeight, 0);
+				fence.parent = transform;
+				if (fenceX + size.x / 2 > xStart + numberOfColums * farmLocalWidth)
 				{
 					break;
 				}
 			}
 		}
 		
-		int type = 10;
+		int plotButtonId = 10;
 		for(int i = 0 ; i < numberOfFarmRows ; i ++)
 		{
 			for(int j = 0 ; j < numberOfColums ; j ++)
 			{
-				PlaceFarmPlotButton(j, i, type);
-				type ++;
+				PlaceFarmPlotButton(j, i, plotButtonId);
+				plotButtonId ++;
 			}	
 		}
 	}
@@ -139,21 +139,21 @@ public class FarmViewScript : BuilderViewScript {
 	//y goes from 0 to 4 rows
 	public Transform PlaceFarmPlotButton(int x, int y, int id )
 	{
-		Transform button1 = Instantiate(buttonBGPrefab) as Transform;
-		var scale1 = button1.localScale;
-		Vector3 size1 = Camera.main.WorldToScreenPoint(button1.renderer.bounds.max) - Camera.main.WorldToScreenPoint(button1.renderer.bounds.min);
-		scale1.x = farmLocalWidthInPixels / size1.x;
-		scale1.y = farmLocalHeightInPixels / size1.y;
-		button1.localScale = scale1;
+		Transform buttonTransform = Instantiate(buttonBGPrefab) as Transform;
+		var newScale = buttonTransform.localScale;
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(buttonTransform.renderer.bounds.min);
+		newScale.x = farmLocalWidthInPixels / screenSize.x;
+		newScale.y = farmLocalHeightInPixels / screenSize.y;
+		buttonTransform.localScale = newScale;
 		
-		Vector3 size = button1.renderer.bounds.max - button1.renderer.bounds.min;
-		float x1 = topLeft.x + padding + (x + 0.5f) * size.x;
-		float y1 = topLeft.y - 3 * padding - 2 * buttonSize.y - (y + 0.5f) * size.y; 
-		button1.position = new Vector3(x1,y1,0);
-		button1.parent = transform;
+		Vector3 size = buttonTransform.renderer.bounds.max - buttonTransform.renderer.bounds.min;
+		float posX = topLeft.x + padding + (x + 0.5f) * size.x;
+		float posY = topLeft.y - 3 * padding - 2 * buttonSize.y - (y + 0.5f) * size.y; 
+		buttonTransform.position = new Vector3(posX,posY,0);
+		buttonTransform.parent = transform;
 		
-		FarmButtonScript horb = AddFarmButtonScript(button1, string.Empty,  id);
-		buttonArray[id - 10] = horb;
-		return button1;    
+		FarmButtonScript plotButton = AddFarmButtonScript(buttonTransform, string.Empty,  id);
+		buttonArray[id - 10] = plotButton;
+		return buttonTransform;    
 	}
 }

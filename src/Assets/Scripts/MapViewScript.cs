@@ -31,9 +31,9 @@ public class MapViewScript : BaseViewScript {
 		mapScript.viewScript = this;
 		FightManager.Instance.mapViewScript = this;
 		
-		float stuffX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels / 2f;
+		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels / 2f;
 		notRect = RectOfSprite(nButton);
-		notRect.x =  stuffX + BaseViewScript.paddingInPixels;
+		notRect.x =  leftX + BaseViewScript.paddingInPixels;
 		
 		nScript.forcedColor = Color.white;
 		eScript.forcedColor = Color.white;

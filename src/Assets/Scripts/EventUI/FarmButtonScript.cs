@@ -36,7 +36,7 @@ public class FarmButtonScript : ButtonScript
 
     private void UpdateItems()
     {
-        FarmMananger.FARMPLOT_TYPE type = (FarmMananger.FARMPLOT_TYPE)((int)plotDict["type"]);
+        FarmMananger.FARMPLOT_TYPE type = (FarmMananger.FARMPLOT_TYPE)plotDict["type"];
 
         if (this.currenType != type)
         {
@@ -110,8 +110,8 @@ public class FarmButtonScript : ButtonScript
             int toRemove = this.chickens.Count - count;
             for (int i = 0; i < toRemove; i++)
             {
-                GameObject last = this.chickens[0];
-                Destroy(last);
+                GameObject first = this.chickens[0];
+                Destroy(first);
                 this.chickens.RemoveAt(0);
             }
         }
@@ -137,8 +137,8 @@ public class FarmButtonScript : ButtonScript
             int toRemove = this.roosters.Count - count;
             for (int i = 0; i < toRemove; i++)
             {
-                GameObject last = this.roosters[0];
-                Destroy(last);
+                GameObject first = this.roosters[0];
+                Destroy(first);
                 this.roosters.RemoveAt(0);
             }
         }
@@ -168,8 +168,8 @@ public class FarmButtonScript : ButtonScript
             int toRemove = this.cows.Count - count;
             for (int i = 0; i < toRemove; i++)
             {
-                GameObject last = this.cows[0];
-                Destroy(last);
+                GameObject first = this.cows[0];
+                Destroy(first);
                 this.cows.RemoveAt(0);
             }
         }

@@ -86,27 +86,27 @@ public class BaseViewScript : MonoBehaviour {
 		float width = (deviceWidthInPixels - 3 * paddingInPixels)/2;
 		float height = (buttonHeightInPixels/2 - 6*(paddingInPixels/2))/6;
 	
-		Transform backButton = Instantiate(buttonBGPrefab) as Transform;
+		Transform stepperTransform = Instantiate(buttonBGPrefab) as Transform;
 		
-		Vector3 screenSize = Camera.main.WorldToScreenPoint(backButton.renderer.bounds.max) - Camera.main.WorldToScreenPoint(backButton.renderer.bounds.min);
+		Vector3 screenSize = Camera.main.WorldToScreenPoint(stepperTransform.renderer.bounds.max) - Camera.main.WorldToScreenPoint(stepperTransform.renderer.bounds.min);
 		
 	
-		Vector3 newScale = backButton.localScale;
+		Vector3 newScale = stepperTransform.localScale;
 		newScale.x = width/screenSize.x;
 		newScale.y = height/screenSize.y;
 		
 		
-		backButton.localScale = newScale;
+		stepperTransform.localScale = newScale;
 		
 		//now the actualsize
-		Vector3 size = backButton.renderer.bounds.max - backButton.renderer.bounds.min;
+		Vector3 size = stepperTransform.renderer.bounds.max - stepperTransform.renderer.bounds.min;
 		
-		backButton.transform.position = topLeft + new Vector3(deviceWidth/2, -padding - 0.5f*size.y, 0);
+		stepperTransform.transform.position = topLeft + new Vector3(deviceWidth/2, -padding - 0.5f*size.y, 0);
 		
 		
-		backButton.parent = gameObject.transform;
+		stepperTransform.parent = gameObject.transform;
 		
-		return backButton;
+		return stepperTransform;
 	}
 	
 	
