@@ -11,7 +11,7 @@ public class MapScript : MonoBehaviour {
 	Transform[] tilePrefabs = new Transform[drawSize * drawSize];
 	bool[] roads = new bool[MapManager.size * MapManager.size];
 	Transform at;
-	float cell;
+	float cellSize;
 	Vector3 origin;
 
 	void Start()
@@ -26,8 +26,8 @@ public class MapScript : MonoBehaviour {
 		}
 
 		Vector3 area = renderer.bounds.max - renderer.bounds.min;
-		cell = Mathf.Min(area.x, area.y) / drawSize;
-		origin = renderer.bounds.center - new Vector3(MapManager.radius * cell, MapManager.radius * cell, 0);
+		cellSize = Mathf.Min(area.x, area.y) / drawSize;
+		origin = renderer.bounds.center - new Vector3(MapManager.radius * cellSize, MapManager.radius * cellSize, 0);
 		at = PlaceTile(GameManagerScript.Instance.atPrefab, map.heroX, map.heroY);
 
 		MarkRoads();
@@ -230,7 +230,7 @@ public class MapScript : MonoBehaviour {
 
 	Vector3 CellPosition(int x, int y)
 	{
-		return origin + new Vector3(x * cell, y * cell, -0.1f);
+		return origin + new Vector3(x * cellSize, y * cellSize, -0.1f);
 	}
 
 	//a tile scaled to one cell and parented to the map
@@ -239,8 +239,8 @@ public class MapScript : MonoBehaviour {
 		Transform tile = Instantiate(prefab) as Transform;
 		Vector3 tileSize = tile.renderer.bounds.max - tile.renderer.bounds.min;
 		Vector3 scale = tile.localScale;
-		scale.x *= cell / tileSize.x;
-		scale.y *= cell / tileSize.y;
+		scale.x *= cellSize / tileSize.x;
+		scale.y *= cellSize / tileSize.y;
 		tile.localScale = scale;
 		tile.position = CellPosition(x, y);
 		tile.parent = transform;
