@@ -88,9 +88,6 @@ public class JobTests
 		GameManagerScript.Instance.buttonTitleBuilderNew = false;
 		SupplyManager.Instance.AddToStock(new Dictionary<SUPPLY, int> { { SUPPLY.FUR, 12 } }, false);
 		Game.Wait(2f);
-		// The supplies button only fades in on the next visit to the main view (its fade never advances).
-		Game.Tap(Game.S(Key.MP_BUILDER));
-		Game.Tap(Game.S(Key.GLB_BACK));
 		Game.Tap(Game.S(Key.MP_SUPPLIES));
 
 		Assert.True(Game.Shows(Game.S(Key.SUP_WOOD_BUTTON) + "\n4"), Game.Screen());
