@@ -66,13 +66,13 @@ public class BuilderViewScript : BaseViewScript
 		PlaceBackButton(1);
 		float topY = Camera.main.WorldToScreenPoint(Camera.main.transform.position).y + BaseViewScript.deviceHeightInPixels / 2f;
 		float leftX = Camera.main.WorldToScreenPoint(Camera.main.transform.position).x - BaseViewScript.deviceWidthInPixels / 2f;
-		notificationRect = new Rect(leftX + BaseViewScript.paddingInPixels, (float)Screen.height - (topY - (1.5f * BaseViewScript.paddingInPixels + BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels, BaseViewScript.buttonHeightInPixels);
+		notificationRect = new Rect(leftX + BaseViewScript.paddingInPixels, Screen.height - (topY - (1.5f * BaseViewScript.paddingInPixels + BaseViewScript.buttonHeightInPixels)), BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels, BaseViewScript.buttonHeightInPixels);
 		paddingBetweenButtons = BaseViewScript.padding / 2f;
 		paddingBetweenButtonsInPixels = BaseViewScript.paddingInPixels / 2f;
-		buttonLocalWidth = (BaseViewScript.deviceWidth - 2f * BaseViewScript.padding - (float)(buttonsPerRow - 1) * paddingBetweenButtons) / (float)buttonsPerRow;
-		buttonLocalHeight = (BaseViewScript.deviceHeight - 2f * BaseViewScript.buttonSize.y - 2f * BaseViewScript.padding - (float)numberOfRows * paddingBetweenButtons) / (float)numberOfRows;
-		buttonLocalWidthInPixels = (BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels - (float)(buttonsPerRow - 1) * paddingBetweenButtonsInPixels) / (float)buttonsPerRow;
-		buttonLocalHeightInPixels = (BaseViewScript.deviceHeightInPixels - 2f * BaseViewScript.buttonHeightInPixels - 2f * BaseViewScript.paddingInPixels - (float)numberOfRows * paddingBetweenButtonsInPixels) / (float)numberOfRows;
+		buttonLocalWidth = (BaseViewScript.deviceWidth - 2f * BaseViewScript.padding - (buttonsPerRow - 1) * paddingBetweenButtons) / buttonsPerRow;
+		buttonLocalHeight = (BaseViewScript.deviceHeight - 2f * BaseViewScript.buttonSize.y - 2f * BaseViewScript.padding - numberOfRows * paddingBetweenButtons) / numberOfRows;
+		buttonLocalWidthInPixels = (BaseViewScript.deviceWidthInPixels - 2f * BaseViewScript.paddingInPixels - (buttonsPerRow - 1) * paddingBetweenButtonsInPixels) / buttonsPerRow;
+		buttonLocalHeightInPixels = (BaseViewScript.deviceHeightInPixels - 2f * BaseViewScript.buttonHeightInPixels - 2f * BaseViewScript.paddingInPixels - numberOfRows * paddingBetweenButtonsInPixels) / numberOfRows;
 		startY = notificationRect.y + notificationRect.height;
 		initialButtonY = BaseViewScript.topLeft.y - 2f * BaseViewScript.padding - 2f * BaseViewScript.buttonSize.y;
 		initialiseButtons();
@@ -94,7 +94,7 @@ public class BuilderViewScript : BaseViewScript
 		localScale.x = width / screenSize.x;
 		localScale.y = height / screenSize.y;
 		buttonTransform.localScale = localScale;
-		buttonTransform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, 0f - BaseViewScript.deviceHeight + BaseViewScript.padding + 2f * BaseViewScript.buttonSize.y, 0f);
+		buttonTransform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, -BaseViewScript.deviceHeight + BaseViewScript.padding + 2f * BaseViewScript.buttonSize.y, 0f);
 		buttonTransform.parent = base.gameObject.transform;
 		AddButtonScript(buttonTransform, GS(LanguageManager.StringKey.BP_SETTINGS_BUTTON), id);
 		return buttonTransform;
@@ -110,7 +110,7 @@ public class BuilderViewScript : BaseViewScript
 		localScale.x = width / screenSize.x;
 		localScale.y = height / screenSize.y;
 		buttonTransform.localScale = localScale;
-		buttonTransform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, 0f - BaseViewScript.deviceHeight + 2f * BaseViewScript.padding + 3f * BaseViewScript.buttonSize.y, 0f);
+		buttonTransform.position = BaseViewScript.topLeft + new Vector3(BaseViewScript.deviceWidth / 2f, -BaseViewScript.deviceHeight + 2f * BaseViewScript.padding + 3f * BaseViewScript.buttonSize.y, 0f);
 		buttonTransform.parent = base.gameObject.transform;
 		saveButton = AddButtonScript(buttonTransform, GS(LanguageManager.StringKey.BP_SAVE_GAME_BUTTON), id);
 		return buttonTransform;
@@ -255,8 +255,8 @@ public class BuilderViewScript : BaseViewScript
 		localScale.y = buttonLocalHeightInPixels / screenSize.y;
 		buttonTransform.localScale = localScale;
 		Vector3 size = buttonTransform.renderer.bounds.max - buttonTransform.renderer.bounds.min;
-		float x = BaseViewScript.topLeft.x + BaseViewScript.padding + (float)(lastAddedButtonIndex % buttonsPerRow) * paddingBetweenButtons + ((float)(lastAddedButtonIndex % buttonsPerRow) + 0.5f) * size.x;
-		float y = initialButtonY - ((float)(lastAddedButtonIndex / buttonsPerRow) + 0.5f) * size.y - (float)(lastAddedButtonIndex / buttonsPerRow) * paddingBetweenButtons;
+		float x = BaseViewScript.topLeft.x + BaseViewScript.padding + (lastAddedButtonIndex % buttonsPerRow) * paddingBetweenButtons + (lastAddedButtonIndex % buttonsPerRow + 0.5f) * size.x;
+		float y = initialButtonY - (lastAddedButtonIndex / buttonsPerRow + 0.5f) * size.y - (lastAddedButtonIndex / buttonsPerRow) * paddingBetweenButtons;
 		buttonTransform.position = new Vector3(x, y, 0f);
 		buttonTransform.parent = base.transform;
 		return ActivateButton(buttonTransform, buttonTitle, buttonId);
